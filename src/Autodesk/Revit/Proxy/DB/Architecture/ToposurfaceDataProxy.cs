@@ -1,0 +1,136 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Autodesk.Revit;
+using Autodesk.Revit.Proxy.Exceptions;
+
+namespace Autodesk.Revit.Proxy.DB.Architecture;
+
+/// <summary>
+/// Wraps native ToposurfaceData either by owning it or through a weak handle; the owned pointer
+/// takes precedence.
+/// </summary>
+internal class ToposurfaceDataProxy : IDisposable
+{
+	protected readonly ToposurfaceDataHandle m_wpRefObject;
+
+	protected unsafe global::ToposurfaceData* m_pOwnedObject;
+
+	private void DestroyInstance()
+	{
+		ReleaseUnmanagedResources(disposing: true);
+		GC.SuppressFinalize(this);
+	}
+
+	private void FinalizeInstance()
+	{
+		ReleaseUnmanagedResources(disposing: false);
+	}
+
+	internal unsafe virtual void ReleaseUnmanagedResources([MarshalAs(UnmanagedType.U1)] bool disposing)
+	{
+		global::ToposurfaceData* ptr = m_pOwnedObject;
+		global::ToposurfaceData* ptr2;
+		global::ToposurfaceData* ptr3;
+		global::DiscardedObjectsHospice* ptr4;
+		// A null owned pointer means nothing is owned or it was already released.
+		if (ptr != null)
+		{
+			if (disposing)
+			{
+				ptr2 = ptr;
+				global::Module1.ibt(ptr2);
+				global::Module1.iaj(ptr2);
+			}
+			else if (global::Module1.iey() != null)
+			{
+				ptr4 = global::Module1.hzu(global::Module1.iey());
+				global::ToposurfaceData* ptr5 = m_pOwnedObject;
+				global::Module1.gqp(ptr4, ptr5);
+			}
+			else if (global::Module1.iex())
+			{
+				ptr3 = m_pOwnedObject;
+				if (ptr3 != null)
+				{
+					global::Module1.ibt(ptr3);
+					global::Module1.iaj(ptr3);
+				}
+			}
+			// Cleared on every path so repeated release calls do nothing.
+			m_pOwnedObject = null;
+		}
+	}
+
+	public unsafe bool IsValidObject
+	{
+		[return: MarshalAs(UnmanagedType.U1)]
+		get
+		{
+			bool result;
+			if (m_pOwnedObject != null)
+			{
+				result = true;
+			}
+			else
+			{
+				result = m_wpRefObject.isValid();
+			}
+			GC.KeepAlive(this);
+			return result;
+		}
+	}
+
+	protected unsafe global::ToposurfaceData* getValidObject()
+	{
+		global::ToposurfaceData* ptr = m_pOwnedObject;
+		global::ToposurfaceData* ptr2;
+		if (ptr != null)
+		{
+			ptr2 = ptr;
+		}
+		else
+		{
+			ptr2 = m_wpRefObject.getValidPtr();
+		}
+		// Null from either source means the data is gone, so access is refused with an exception.
+		if (ptr2 == null)
+		{
+			string text = "Cannot access disposed object of type ToposurfaceData.";
+			throw new global::Autodesk.Revit.Proxy.Exceptions.InvalidObjectExceptionProxy(new global::Autodesk.Revit.Proxy.Exceptions.FunctionIdProxy("F:\\Ship_0_1\\2027_px64\\Source\\Site\\SiteDBAPI\\gensrc\\APIToposurfaceDataProxy.cpp", 153, "Autodesk::Revit::Proxy::DB::Architecture::ToposurfaceDataProxy::getValidObject"), text);
+		}
+		GC.KeepAlive(this);
+		return ptr2;
+	}
+
+	internal unsafe global::ToposurfaceData* getNativeObjectAsToposurfaceData()
+	{
+		return getValidObject();
+	}
+
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+	{
+		if (disposing)
+		{
+			// The weak handle is disposed in finally so it is released even if freeing the owned
+			// data throws.
+			try
+			{
+				DestroyInstance();
+				return;
+			}
+			finally
+			{
+				((global::System.IDisposable)(object)m_wpRefObject).Dispose();
+			}
+		}
+		ReleaseUnmanagedResources(false);
+	}
+
+	public void Dispose()
+	{
+		Dispose(disposing: true);
+		GC.SuppressFinalize(this);
+		GC.KeepAlive(this);
+	}
+}

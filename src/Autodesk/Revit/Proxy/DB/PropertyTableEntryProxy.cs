@@ -1,0 +1,140 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Autodesk.Revit;
+using Autodesk.Revit.Proxy.Exceptions;
+
+namespace Autodesk.Revit.Proxy.DB;
+
+/// <summary>
+/// Wraps a native PropertyTable either by owning it outright or through a weak link; exactly one of
+/// the two supplies the pointer.
+/// </summary>
+internal class PropertyTableEntryProxy : IDisposable
+{
+	protected readonly ajc m_wpRefObject;
+
+	protected unsafe global::PropertyTable* m_pOwnedObject;
+
+	private void DestroyInstance()
+	{
+		ReleaseUnmanagedResources(disposing: true);
+		GC.SuppressFinalize(this);
+	}
+
+	private void FinalizeInstance()
+	{
+		ReleaseUnmanagedResources(disposing: false);
+	}
+
+	internal unsafe virtual void ReleaseUnmanagedResources([MarshalAs(UnmanagedType.U1)] bool disposing)
+	{
+		global::PropertyTable* ptr = m_pOwnedObject;
+		global::PropertyTable* ptr2;
+		global::PropertyTable* ptr3;
+		global::DiscardedObjectsHospice* ptr4;
+		// A null owned pointer means only the weak link is held or the table was already released,
+		// so there is nothing to free here.
+		if (ptr != null)
+		{
+			if (disposing)
+			{
+				ptr2 = ptr;
+				global::Module1.hzt(ptr2);
+				global::Module1.hzn(ptr2);
+			}
+			else if (global::Module1.iey() != null)
+			{
+				ptr4 = global::Module1.hzu(global::Module1.iey());
+				global::PropertyTable* ptr5 = m_pOwnedObject;
+				global::Module1.gos(ptr4, ptr5);
+			}
+			else if (global::Module1.iex())
+			{
+				ptr3 = m_pOwnedObject;
+				if (ptr3 != null)
+				{
+					global::Module1.hzt(ptr3);
+					global::Module1.hzn(ptr3);
+				}
+			}
+			// Cleared on every path so a second release call does nothing.
+			m_pOwnedObject = null;
+		}
+	}
+
+	public unsafe bool IsValidObject
+	{
+		[return: MarshalAs(UnmanagedType.U1)]
+		get
+		{
+			bool result;
+			if (m_pOwnedObject != null)
+			{
+				result = true;
+			}
+			else
+			{
+				result = m_wpRefObject.isValid();
+			}
+			// Keeps the wrapper reachable until the pointer has been read, so the finalizer cannot
+			// free the table mid-call.
+			GC.KeepAlive(this);
+			return result;
+		}
+	}
+
+	protected unsafe global::PropertyTable* getValidObject()
+	{
+		global::PropertyTable* ptr = m_pOwnedObject;
+		global::PropertyTable* ptr2;
+		if (ptr != null)
+		{
+			ptr2 = ptr;
+		}
+		else
+		{
+			ptr2 = m_wpRefObject.getValidPtr();
+		}
+		// Either source can yield null: the owned table was released or the weakly linked one is
+		// gone.
+		if (ptr2 == null)
+		{
+			string text = "Cannot access disposed object of type PropertyTable.";
+			throw new InvalidObjectExceptionProxy(new FunctionIdProxy("F:\\Ship_0_1\\2027_px64\\Source\\Site\\SiteDBAPI\\gensrc\\APIPropertyTableProxy.cpp", 258, "Autodesk::Revit::Proxy::DB::PropertyTableEntryProxy::getValidObject"), text);
+		}
+		GC.KeepAlive(this);
+		return ptr2;
+	}
+
+	internal unsafe global::PropertyTable* getNativeObjectAsPropertyTable()
+	{
+		return getValidObject();
+	}
+
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+	{
+		if (disposing)
+		{
+			// The weak link is disposed in the finally block so it is released even if freeing the
+			// owned table throws.
+			try
+			{
+				DestroyInstance();
+				return;
+			}
+			finally
+			{
+				((IDisposable)(object)m_wpRefObject).Dispose();
+			}
+		}
+		ReleaseUnmanagedResources(disposing: false);
+	}
+
+	public void Dispose()
+	{
+		Dispose(disposing: true);
+		GC.SuppressFinalize(this);
+		GC.KeepAlive(this);
+	}
+}

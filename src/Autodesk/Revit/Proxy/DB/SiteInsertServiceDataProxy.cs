@@ -1,0 +1,138 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Autodesk.Revit;
+using Autodesk.Revit.Proxy.Exceptions;
+
+namespace Autodesk.Revit.Proxy.DB;
+
+/// <summary>
+/// Wraps native SiteInsertServiceData either by owning it or through a weak handle; the owned
+/// pointer takes precedence.
+/// </summary>
+internal class SiteInsertServiceDataProxy : IDisposable
+{
+	protected readonly SiteInsertServiceDataHandle m_wpRefObject;
+
+	protected unsafe global::SiteInsertServiceData* m_pOwnedObject;
+
+	private void DestroyInstance()
+	{
+		ReleaseUnmanagedResources(disposing: true);
+		GC.SuppressFinalize(this);
+	}
+
+	private void FinalizeInstance()
+	{
+		ReleaseUnmanagedResources(disposing: false);
+	}
+
+	internal unsafe virtual void ReleaseUnmanagedResources([MarshalAs(UnmanagedType.U1)] bool disposing)
+	{
+		global::SiteInsertServiceData* ptr = m_pOwnedObject;
+		global::SiteInsertServiceData* ptr2;
+		global::SiteInsertServiceData* ptr3;
+		global::DiscardedObjectsHospice* ptr4;
+		// A null owned pointer means nothing is owned or it was already released.
+		if (ptr != null)
+		{
+			if (disposing)
+			{
+				ptr2 = ptr;
+				global::Module1.iae(ptr2);
+				// The size passed to delete must match the native object size of 112 bytes.
+				global::Module1.delete(ptr2, 112uL);
+			}
+			else if (global::Module1.iey() != null)
+			{
+				ptr4 = global::Module1.hzu(global::Module1.iey());
+				global::SiteInsertServiceData* ptr5 = m_pOwnedObject;
+				global::Module1.gpl(ptr4, ptr5);
+			}
+			else if (global::Module1.iex())
+			{
+				ptr3 = m_pOwnedObject;
+				if (ptr3 != null)
+				{
+					global::Module1.iae(ptr3);
+					global::Module1.delete(ptr3, 112uL);
+				}
+			}
+			// Cleared on every path so repeated release calls do nothing.
+			m_pOwnedObject = null;
+		}
+	}
+
+	public unsafe bool IsValidObject
+	{
+		[return: MarshalAs(UnmanagedType.U1)]
+		get
+		{
+			bool result;
+			if (m_pOwnedObject != null)
+			{
+				result = true;
+			}
+			else
+			{
+				result = m_wpRefObject.isValid();
+			}
+			GC.KeepAlive(this);
+			return result;
+		}
+	}
+
+	protected unsafe global::SiteInsertServiceData* getValidObject()
+	{
+		global::SiteInsertServiceData* ptr = m_pOwnedObject;
+		global::SiteInsertServiceData* ptr2;
+		if (ptr != null)
+		{
+			ptr2 = ptr;
+		}
+		else
+		{
+			// The weak handle is used only when nothing is owned, and it may return null once the
+			// target is gone.
+			ptr2 = m_wpRefObject.getValidPtr();
+		}
+		if (ptr2 == null)
+		{
+			string text = "Cannot access disposed object of type SiteInsertServiceData.";
+			throw new InvalidObjectExceptionProxy(new FunctionIdProxy("F:\\Ship_0_1\\2027_px64\\Source\\Site\\SiteDBAPI\\gensrc\\APISiteInsertServiceDataProxy.cpp", 386, "Autodesk::Revit::Proxy::DB::SiteInsertServiceDataProxy::getValidObject"), text);
+		}
+		GC.KeepAlive(this);
+		return ptr2;
+	}
+
+	internal unsafe global::SiteInsertServiceData* getNativeObjectAsSiteInsertServiceData()
+	{
+		return getValidObject();
+	}
+
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+	{
+		if (disposing)
+		{
+			// The weak handle is disposed in finally so it is released even if freeing the owned
+			// object throws.
+			try
+			{
+				DestroyInstance();
+				return;
+			}
+			finally
+			{
+				((IDisposable)(object)m_wpRefObject).Dispose();
+			}
+		}
+		ReleaseUnmanagedResources(disposing: false);
+	}
+
+	public void Dispose()
+	{
+		Dispose(disposing: true);
+		GC.SuppressFinalize(this);
+		GC.KeepAlive(this);
+	}
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace Autodesk.Revit;
+
+internal partial class SiteSubRegionHandle : IDisposable
+{
+	/// <summary>
+	/// Weak link to the native SiteSubRegion; it is released here but never owns the region.
+	/// </summary>
+	private unsafe ProxyLinkSlot* m_weakPtr;
+
+	private void DestroyInstance()
+	{
+		deleteWeakPointer();
+	}
+
+	private void FinalizeInstance()
+	{
+		deleteWeakPointer();
+	}
+
+	internal unsafe SiteSubRegion* getValidPtr()
+	{
+		// The link is validated before it is resolved, and the resolved native instance is
+		// validated before it is returned.
+		global::Module1.validateManagedInstance(m_weakPtr);
+		SiteSubRegion* result = (SiteSubRegion*)global::Module1.ibb((ProxyLink*)m_weakPtr);
+		global::Module1.validateNativeInstance(result);
+		GC.KeepAlive(this);
+		return result;
+	}
+
+	private unsafe void deleteWeakPointer()
+	{
+		// The field is nulled in finally so a throwing destroy call cannot lead to a second
+		// destroy.
+		try
+		{
+			ProxyLinkSlot* ptr = m_weakPtr;
+			if (ptr != null)
+			{
+				void* value = global::Module1.DestroyLinkHandle(ptr, 1u);
+			}
+		}
+		finally
+		{
+			m_weakPtr = null;
+		}
+	}
+
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+	{
+		if (disposing)
+		{
+			deleteWeakPointer();
+			return;
+		}
+		deleteWeakPointer();
+	}
+
+	public void Dispose()
+	{
+		Dispose(disposing: true);
+		GC.SuppressFinalize(this);
+		GC.KeepAlive(this);
+	}
+}
