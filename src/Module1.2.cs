@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Autodesk.Revit.ApiFacade.DB;
 using Autodesk.Revit.Proxy.DB;
 using Autodesk.Revit.Proxy.DB.Architecture;
 using Autodesk.Revit.Proxy.DB.ExternalService;
@@ -47,7 +46,7 @@ partial class Module1
   {
     // The teardown call always runs before any free, so the object's contents are released even
     // when its memory is kept.
-    iao( h);
+    DestroyTopographyLinkLoadOption(h);
     if (Convert.ToBoolean(A_0 & 1))
     {
       if (!Convert.ToBoolean(A_0 & 4))
@@ -75,31 +74,31 @@ partial class Module1
  #region Document
   internal static unsafe void ConvertDocumentToNative(ref Autodesk.Revit.Proxy.DB.DocumentProxy managedObj, ADocument** nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_refclass passTypeStruct)
   {
-    gjc(managedObj, nativeObj, convParam);
+    ConvertDocumentValueToNative(managedObj, nativeObj, convParam);
   }
   #endregion
  #region ElementId
   internal static unsafe void ConvertElementIdToNative(Autodesk.Revit.Proxy.DB.ElementIdProxy managedObj, ElementId* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_elementid passTypeStruct)
   {
-    gjj(managedObj, nativeObj, convParam);
+    ConvertElementIdValueToNative(managedObj, nativeObj, convParam);
   }
   #endregion
  #region BuildingPad
   internal static unsafe void ConvertBuildingPadToManaged(BuildingPad* nativeObj, ref Autodesk.Revit.Proxy.DB.Architecture.BuildingPadProxy managedObj, _api_proxytype_tag_refclass passTypeStruct)
   {
-    gjf(nativeObj, ref managedObj);
+    CreateBuildingPadProxy(nativeObj, ref managedObj);
   }
   #endregion
  #region ThermalProperties
   internal static unsafe void ConvertAnalyticalCellToManaged(AnalyticalPropertiesCell* nativeObj, ref Autodesk.Revit.Proxy.DB.ThermalPropertiesProxy managedObj, _api_proxytype_tag_refclass passTypeStruct)
   {
-    gju(nativeObj, ref managedObj);
+    CreateThermalPropertiesProxy(nativeObj, ref managedObj);
   }
   #endregion
  #region BuildingPadType
   internal static unsafe void ConvertBuildingPadTypeToManaged(BuildingPadType* nativeObj, ref Autodesk.Revit.Proxy.DB.BuildingPadTypeProxy managedObj, _api_proxytype_tag_refclass passTypeStruct)
   {
-    gjv(nativeObj, ref managedObj);
+    CreateBuildingPadTypeProxy(nativeObj, ref managedObj);
   }
   #endregion
  #region double
@@ -111,7 +110,7 @@ partial class Module1
  #region Property
   internal static unsafe void ConvertPropertyLineToManaged(Property* nativeObj, ref PropertyLineProxy managedObj, _api_proxytype_tag_refclass passTypeStruct)
   {
-    gjy(nativeObj, ref managedObj);
+    CreatePropertyLineProxy(nativeObj, ref managedObj);
   }
   #endregion
  #region bool
@@ -124,13 +123,13 @@ partial class Module1
  #region XYZ
   internal static unsafe void ConvertXYZToNative(XYZProxy managedObj, XYZUtils.XYZ* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_xyz passTypeStruct)
   {
-    gkd(managedObj, nativeObj, convParam);
+    ConvertXYZValueToNative(managedObj, nativeObj, convParam);
   }
   #endregion
  #region PropertyTableEntry
   internal static unsafe void ConvertPropertyTableEntryToNative(ref PropertyTableEntryProxy managedObj, PropertyTable** nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_refclass passTypeStruct)
   {
-    gkb(managedObj, nativeObj, convParam);
+    ConvertPropertyTableValueToNative(managedObj, nativeObj, convParam);
   }
   #endregion
  #region int
@@ -223,7 +222,7 @@ partial class Module1
  #region AStringA
   internal static unsafe void ConvertStringToNative(string managedObj, AString* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_astring passTypeStruct)
   {
-    gkw(managedObj, nativeObj, convParam);
+    WriteNativeStringValue(managedObj, nativeObj, convParam);
   }
   #endregion
  #region AString
@@ -236,13 +235,13 @@ partial class Module1
  #region GUID
   internal static unsafe void ConvertGuidToNative(ref Guid managedObj, GUIDvalue* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_guidvalue passTypeStruct)
   {
-    gkx(ref managedObj, nativeObj, convParam);
+    WriteGuidToNative(ref managedObj, nativeObj, convParam);
   }
   #endregion
  #region ExternalServiceId
   internal static unsafe void ConvertExternalServiceIdToNative(ref ExternalServiceIdProxy managedObj, ExternalServiceId* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_guid passTypeStruct)
   {
-    gky(managedObj, nativeObj, convParam);
+    WriteExternalServiceIdValue(managedObj, nativeObj, convParam);
   }
   #endregion
 
@@ -258,14 +257,14 @@ partial class Module1
   {
     // Copies the native characters into a new managed string, so the result does not depend on the
     // native buffer's lifetime.
-    managedObj = new string(ige(nativeObj));
+    managedObj = new string(GetAStringChars(nativeObj));
   }
   #endregion
 
  #region Document
   internal static unsafe void WrapDocument(ADocument* nativeObj, ref DocumentProxy managedObj, _api_proxytype_tag_refclass passTypeStruct)
   {
-    gjb(nativeObj, ref managedObj);
+    CreateDocumentProxy(nativeObj, ref managedObj);
   }
   #endregion
 
@@ -302,7 +301,7 @@ partial class Module1
     }
     else
     {
-      glw(nativeObj, ref managedObj);
+      CreateLinkLoadResultProxy(nativeObj, ref managedObj);
     }
   }
   #endregion
@@ -324,14 +323,14 @@ partial class Module1
     }
     else
     {
-      glz(nativeObj, ref managedObj);
+      CreateTopographyLinkLoadOptionProxy(nativeObj, ref managedObj);
     }
   }
   #endregion
  #region SiteSurface
   internal static unsafe void WrapSiteSurface(SiteSurface* nativeObj, ref TopographySurfaceProxy managedObj, _api_proxytype_tag_refclass passTypeStruct)
   {
-    gmh(nativeObj, ref managedObj);
+    CreateTopographySurfaceProxy(nativeObj, ref managedObj);
   }
   #endregion
  #region SiteSubRegion
@@ -359,19 +358,19 @@ partial class Module1
  #region TopographyLink
   internal static unsafe void WrapTopographyLink(TopographyLink* nativeObj, ref TopographyLinkProxy managedObj, _api_proxytype_tag_refclass passTypeStruct)
   {
-    gmz(nativeObj, ref managedObj);
+    CreateTopographyLinkProxy(nativeObj, ref managedObj);
   }
   #endregion
  #region LinkLoadResult
   internal static unsafe void WrapLinkLoadResult(LinkLoadResult* nativeObj, ref LinkLoadResultProxy managedObj, _api_proxytype_tag_refclass passTypeStruct)
   {
-    glw(nativeObj, ref managedObj);
+    CreateLinkLoadResultProxy(nativeObj, ref managedObj);
   }
   #endregion
  #region TopographyLinkType
   internal static unsafe void WrapTopographyLinkType(TopographyLinkType* nativeObj, ref TopographyLinkTypeProxy managedObj, _api_proxytype_tag_refclass passTypeStruct)
   {
-    gnf(nativeObj, ref managedObj);
+    CreateTopographyLinkTypeProxy(nativeObj, ref managedObj);
   }
   #endregion
 
@@ -852,8 +851,8 @@ partial class Module1
                           PropertyTable* ptr = *(PropertyTable** )h;
                           if (!((ptr) == null))
                           {
-                              hzt(ptr);
-                              hzn(ptr);
+                              DestroyPropertyTable(ptr);
+                              FreePropertyTable(ptr);
                           }
                           *(long*)h = 0L;
                           if ((uint)((int)A_0 & 1u) != 0)
@@ -966,13 +965,13 @@ partial class Module1
  #region LinkLoadResult
   internal static unsafe void WrapLinkLoadResultHandle(LinkLoadResultPtr* nativeObj, ref LinkLoadResultProxy managedObj, _api_proxytype_tag_refclass passTypeStruct)
   {
-    glw(nativeObj, ref managedObj);
+    CreateLinkLoadResultProxy(nativeObj, ref managedObj);
   }
   #endregion
  #region TopographyLinkLoadOption
   internal static unsafe void WrapTopoLinkLoadOptionHandle(OwnedTopoLinkOptionRef* nativeObj, ref TopographyLinkLoadOptionProxy managedObj, _api_proxytype_tag_refclass passTypeStruct)
   {
-    glz(nativeObj, ref managedObj);
+    CreateTopographyLinkLoadOptionProxy(nativeObj, ref managedObj);
   }
   #endregion
  #region SiteSubRegion

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Autodesk.Revit.Proxy.DB;
 using Autodesk.Revit.Proxy.DB.Architecture;
@@ -846,5 +848,518 @@ internal partial class Module1
         *(GCurve**)source = null;
         *(GCurve**)target = curve;
         return target;
+    }
+
+    /// <summary>
+    /// The module's global. Its construction is InitSiteInsertServerBridgeCreator, which the module
+    /// start runs when the assembly loads.
+    /// </summary>
+    internal static d.ISiteInsertServerBridgeCreatorConstructor SiteInsertServerBridgeCreatorConstructor;
+
+    [ModuleInitializer]
+    internal static unsafe void StartModule()
+    {
+        fixed (d.ISiteInsertServerBridgeCreatorConstructor* constructor = &SiteInsertServerBridgeCreatorConstructor)
+        {
+            InitSiteInsertServerBridgeCreator(constructor);
+        }
+    }
+
+    internal static unsafe void gxf(ReferenceHandle* handle, ReferenceHandle* other)
+    {
+        AssignObjectHandle((ScopedHandle*)handle, (ScopedHandle*)other);
+    }
+
+    /// <summary>
+    /// A finalized proxy hands its region to the hospice, which later gives it the teardown that
+    /// ReleaseSiteSubRegion gives an owning slot.
+    /// </summary>
+    internal static unsafe void gpw(DiscardedObjectsHospice* hospice, SiteSubRegion* region)
+    {
+        IntPtr discarded = (IntPtr)region;
+        DiscardToHospice(hospice, () =>
+        {
+            SiteSubRegion* slot = (SiteSubRegion*)discarded;
+            ReleaseSiteSubRegion((OwnedSiteSubRegionRef*)&slot);
+        });
+    }
+
+    internal static unsafe void gqp(DiscardedObjectsHospice* hospice, ToposurfaceData* data)
+    {
+        IntPtr discarded = (IntPtr)data;
+        DiscardToHospice(hospice, () =>
+        {
+            ToposurfaceData* slot = (ToposurfaceData*)discarded;
+            ResetToposurfaceHandle((ToposurfaceDataPtr*)&slot);
+        });
+    }
+
+    internal static unsafe void gos(DiscardedObjectsHospice* hospice, PropertyTable* table)
+    {
+        IntPtr discarded = (IntPtr)table;
+        DiscardToHospice(hospice, () =>
+        {
+            PropertyTable* slot = (PropertyTable*)discarded;
+            ReleasePropertyTable((PropertyTableEntrySlot*)&slot);
+        });
+    }
+
+    internal static unsafe void gpl(DiscardedObjectsHospice* hospice, SiteInsertServiceData* data)
+    {
+        IntPtr discarded = (IntPtr)data;
+        DiscardToHospice(hospice, () =>
+        {
+            iae((SiteInsertServiceData*)discarded);
+            @delete((void*)discarded, 112ul);
+        });
+    }
+
+    /// <summary>
+    /// The hospice's critical section is its first field, so it is entered at the hospice's own
+    /// address, and it is held while the teardown is handed over.
+    /// </summary>
+    private static unsafe void DiscardToHospice(DiscardedObjectsHospice* hospice, Action teardown)
+    {
+        DiscardedObjectsHospice.CriticalBlock block;
+        EnterCriticalSectionBlock(&block, (_RTL_CRITICAL_SECTION*)hospice);
+        try
+        {
+            DiscardObject(hospice, teardown);
+        }
+        finally
+        {
+            LeaveCriticalSectionBlock(&block);
+        }
+    }
+
+    /// <summary>
+    /// The null rule of the converters to native: false when managedObj is not null. For a null
+    /// managedObj, a null convParam leaves the size bytes at nativeObj as they were, AllowNull
+    /// zeroes them, and any other option throws with convParam's argument name.
+    /// </summary>
+    private static unsafe bool IsNullConverted(object managedObj, void* nativeObj, ulong size, ManagedProxyToNativeParameter convParam, [CallerMemberName] string functionName = null, [CallerFilePath] string file = null, [CallerLineNumber] int line = 0)
+    {
+        if (managedObj != null)
+        {
+            return false;
+        }
+        if (convParam is null)
+        {
+            return true;
+        }
+        if (convParam.Option == ManagedProxyToNativeOption.AllowNull)
+        {
+            NativeMemory.Clear(nativeObj, (nuint)size);
+            return true;
+        }
+        throw new ArgumentNullExceptionProxy(new FunctionIdProxy(Path.GetFileName(file), line, functionName), convParam.ArgName, convParam.ToString());
+    }
+
+    internal static unsafe void ConvertDocumentValueToNative(DocumentProxy managedObj, ADocument** nativeObj, ManagedProxyToNativeParameter convParam)
+    {
+        if (!IsNullConverted(managedObj, nativeObj, 8ul, convParam))
+        {
+            *nativeObj = managedObj.getNativeObjectAsDocument();
+        }
+    }
+
+    internal static unsafe void ConvertElementIdValueToNative(ElementIdProxy managedObj, ElementId* nativeObj, ManagedProxyToNativeParameter convParam)
+    {
+        if (!IsNullConverted(managedObj, nativeObj, 8ul, convParam))
+        {
+            *nativeObj = managedObj.Value;
+        }
+    }
+
+    internal static unsafe void ConvertXYZValueToNative(XYZProxy managedObj, XYZUtils.XYZ* nativeObj, ManagedProxyToNativeParameter convParam)
+    {
+        if (!IsNullConverted(managedObj, nativeObj, 24ul, convParam))
+        {
+            double* xyz = (double*)nativeObj;
+            xyz[0] = managedObj.X;
+            xyz[1] = managedObj.Y;
+            xyz[2] = managedObj.Z;
+        }
+    }
+
+    internal static unsafe void ConvertPropertyTableValueToNative(PropertyTableEntryProxy managedObj, PropertyTable** nativeObj, ManagedProxyToNativeParameter convParam)
+    {
+        if (!IsNullConverted(managedObj, nativeObj, 8ul, convParam))
+        {
+            *nativeObj = managedObj.getNativeObjectAsPropertyTable();
+        }
+    }
+
+    internal static unsafe void gjh(CurveLoopProxy managedObj, CurveLoop** nativeObj, ManagedProxyToNativeParameter convParam)
+    {
+        if (!IsNullConverted(managedObj, nativeObj, 8ul, convParam))
+        {
+            *nativeObj = managedObj.getNativeObjectAsCurveLoop();
+        }
+    }
+
+    /// <summary>
+    /// The string is written as the format "%s" filled with it, so no % in it is read as a format.
+    /// </summary>
+    internal static unsafe void WriteNativeStringValue(string managedObj, AString* nativeObj, ManagedProxyToNativeParameter convParam)
+    {
+        if (!IsNullConverted(managedObj, nativeObj, 8ul, convParam))
+        {
+            fixed (char* format = "%s", chars = managedObj)
+            {
+                FormatAString(nativeObj, format, chars, null, null, null);
+            }
+        }
+    }
+
+    internal static unsafe void WriteGuidToNative(ref Guid managedObj, GUIDvalue* nativeObj, ManagedProxyToNativeParameter convParam)
+    {
+        *(Guid*)nativeObj = managedObj;
+    }
+
+    internal static unsafe void WriteExternalServiceIdValue(ExternalServiceIdProxy managedObj, ExternalServiceId* nativeObj, ManagedProxyToNativeParameter convParam)
+    {
+        if (!IsNullConverted(managedObj, nativeObj, 16ul, convParam))
+        {
+            *(Guid*)nativeObj = managedObj.Guid;
+        }
+    }
+
+    internal static unsafe void CreateDocumentProxy(ADocument* nativeObj, ref DocumentProxy managedObj)
+    {
+        managedObj = nativeObj == null ? null : new DocumentProxy(nativeObj, false);
+    }
+
+    internal static unsafe void CreateBuildingPadProxy(BuildingPad* nativeObj, ref BuildingPadProxy managedObj)
+    {
+        managedObj = nativeObj == null ? null : new BuildingPadProxy(nativeObj, false);
+    }
+
+    internal static unsafe void CreateThermalPropertiesProxy(AnalyticalPropertiesCell* nativeObj, ref ThermalPropertiesProxy managedObj)
+    {
+        managedObj = nativeObj == null ? null : new ThermalPropertiesProxy(nativeObj, false);
+    }
+
+    internal static unsafe void CreateBuildingPadTypeProxy(BuildingPadType* nativeObj, ref BuildingPadTypeProxy managedObj)
+    {
+        managedObj = nativeObj == null ? null : new BuildingPadTypeProxy(nativeObj, false);
+    }
+
+    internal static unsafe void CreatePropertyLineProxy(Property* nativeObj, ref PropertyLineProxy managedObj)
+    {
+        managedObj = nativeObj == null ? null : (PropertyLineProxy)PropertyLineProxy_Property_Creator(nativeObj, false);
+    }
+
+    internal static unsafe void CreateTopographySurfaceProxy(SiteSurface* nativeObj, ref TopographySurfaceProxy managedObj)
+    {
+        managedObj = nativeObj == null ? null : (TopographySurfaceProxy)TopographySurfaceProxy_SiteSurface_Creator(nativeObj, false);
+    }
+
+    internal static unsafe void CreateTopographyLinkProxy(TopographyLink* nativeObj, ref TopographyLinkProxy managedObj)
+    {
+        managedObj = nativeObj == null ? null : (TopographyLinkProxy)TopographyLinkProxy_TopographyLink_Creator(nativeObj, false);
+    }
+
+    internal static unsafe void CreateTopographyLinkTypeProxy(TopographyLinkType* nativeObj, ref TopographyLinkTypeProxy managedObj)
+    {
+        managedObj = nativeObj == null ? null : (TopographyLinkTypeProxy)TopographyLinkTypeProxy_TopographyLinkType_Creator(nativeObj, false);
+    }
+
+    internal static unsafe void CreateLinkLoadResultProxy(LinkLoadResult* nativeObj, ref LinkLoadResultProxy managedObj)
+    {
+        managedObj = nativeObj == null ? null : new LinkLoadResultProxy(nativeObj, false);
+    }
+
+    /// <summary>
+    /// The owning form: the result is taken out of its slot, and the proxy frees it.
+    /// </summary>
+    internal static unsafe void CreateLinkLoadResultProxy(LinkLoadResultPtr* nativeObj, ref LinkLoadResultProxy managedObj)
+    {
+        LinkLoadResult* result = TakeLinkLoadResult(nativeObj);
+        managedObj = result == null ? null : new LinkLoadResultProxy(result, true);
+    }
+
+    internal static unsafe void CreateTopographyLinkLoadOptionProxy(OwnedTopoLinkOptionRef* nativeObj, ref TopographyLinkLoadOptionProxy managedObj)
+    {
+        TopographyLinkLoadOption* option = TakeTopographyLinkLoadOption(nativeObj);
+        managedObj = option == null ? null : new TopographyLinkLoadOptionProxy(option, true);
+    }
+
+    internal static unsafe void gjg(CurveLoopPtr* nativeObj, ref CurveLoopProxy managedObj)
+    {
+        CurveLoop* loop = TakeCurveLoop(nativeObj);
+        managedObj = loop == null ? null : new CurveLoopProxy(loop, true);
+    }
+
+    internal static unsafe void gka(PropertyTableEntrySlot* nativeObj, ref PropertyTableEntryProxy managedObj)
+    {
+        PropertyTable* table = TakePropertyTable(nativeObj);
+        managedObj = table == null ? null : new PropertyTableEntryProxy(table, true);
+    }
+
+    internal static unsafe void gng(ToposurfaceDataPtr* nativeObj, ref ToposurfaceDataProxy managedObj)
+    {
+        ToposurfaceData* data = TakeToposurfaceData(nativeObj);
+        managedObj = data == null ? null : (ToposurfaceDataProxy)ToposurfaceDataProxy_ToposurfaceData_Creator(data, true);
+    }
+
+    internal static unsafe void FreeTopographyLinkLoadOption(TopographyLinkLoadOption* option)
+    {
+        @delete(option, 40ul);
+    }
+
+    /// <summary>
+    /// Fills the native list at list with count elements of size bytes copied from from. The
+    /// host's list is a slot whose one word points to one block of its elements, or is null when
+    /// the list is empty.
+    /// </summary>
+    private static unsafe void SetNativeList(void* list, void* from, int count, ulong size, delegate*<void*, void*, ulong, bool, void> move)
+    {
+        void* block = null;
+        if (count > 0)
+        {
+            block = igi((ulong)count, size);
+            move(block, from, (ulong)count, false);
+        }
+        *(void**)list = block;
+    }
+
+    /// <summary>
+    /// Fills the native list at list with one 8-byte slot for each element, which convert writes.
+    /// </summary>
+    private static unsafe void SetNativeSlotList<T>(IList<T> managedObj, void* list, Action<T, IntPtr> convert)
+    {
+        IntPtr[] slots = new IntPtr[managedObj.Count];
+        fixed (IntPtr* from = slots)
+        {
+            for (int i = 0; i < slots.Length; i++)
+            {
+                convert(managedObj[i], (IntPtr)(from + i));
+            }
+            SetNativeList(list, from, slots.Length, 8ul, &MoveMemory8);
+        }
+    }
+
+    private static unsafe int GetNativeListCount(void* list, ulong size)
+    {
+        void* block = *(void**)list;
+        return (int)(((ulong)iba(block) - (ulong)block) / size);
+    }
+
+    private static unsafe T[] CopyNativeList<T>(void* list, int valuesPerElement, ulong size, delegate*<void*, void*, ulong, bool, void> move) where T : unmanaged
+    {
+        int count = GetNativeListCount(list, size);
+        T[] values = new T[count * valuesPerElement];
+        fixed (T* to = values)
+        {
+            if (count > 0)
+            {
+                move(to, *(void**)list, (ulong)count, false);
+            }
+        }
+        return values;
+    }
+
+    internal static unsafe void ConvertXYZListToNative(ref IList<XYZProxy> managedObj, XYZListPtr* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_arr passTypeStruct)
+    {
+        if (IsNullConverted(managedObj, nativeObj, 8ul, convParam))
+        {
+            return;
+        }
+        XYZUtils.XYZ[] points = new XYZUtils.XYZ[managedObj.Count];
+        fixed (XYZUtils.XYZ* from = points)
+        {
+            for (int i = 0; i < points.Length; i++)
+            {
+                ConvertXYZValueToNative(managedObj[i], from + i, convParam);
+            }
+            SetNativeList(nativeObj, from, points.Length, 24ul, &MoveMemory24);
+        }
+    }
+
+    internal static unsafe void ConvertPolymeshFacetListToNative(ref IList<PolymeshFacetProxy> managedObj, AnyIndexedSlot* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_arr passTypeStruct)
+    {
+        if (IsNullConverted(managedObj, nativeObj, 8ul, convParam))
+        {
+            return;
+        }
+        int[] indices = new int[3 * managedObj.Count];
+        for (int i = 0; i < managedObj.Count; i++)
+        {
+            indices[3 * i] = managedObj[i].V1;
+            indices[3 * i + 1] = managedObj[i].V2;
+            indices[3 * i + 2] = managedObj[i].V3;
+        }
+        fixed (int* from = indices)
+        {
+            SetNativeList(nativeObj, from, managedObj.Count, 12ul, &MoveMemory12);
+        }
+    }
+
+    internal static unsafe void ConvertToposurfaceDataListToNative(ref IList<ToposurfaceDataProxy> managedObj, ToposurfaceDataListPtr* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_arr passTypeStruct)
+    {
+        if (!IsNullConverted(managedObj, nativeObj, 8ul, convParam))
+        {
+            SetNativeSlotList(managedObj, nativeObj, (item, slot) => ConvertToposurfaceDataToNative(item, (ToposurfaceData**)slot, convParam));
+        }
+    }
+
+    /// <summary>
+    /// Each inner list becomes a native list of ints in its own slot of the outer list.
+    /// </summary>
+    internal static unsafe void ConvertIntListListToNative(ref IList<IList<int>> managedObj, IntListListPtr* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_arr passTypeStruct)
+    {
+        if (IsNullConverted(managedObj, nativeObj, 8ul, convParam))
+        {
+            return;
+        }
+        SetNativeSlotList(managedObj, nativeObj, (item, slot) =>
+        {
+            int[] values = new int[item.Count];
+            item.CopyTo(values, 0);
+            fixed (int* from = values)
+            {
+                SetNativeList((void*)slot, from, values.Length, 4ul, &MoveMemory4);
+            }
+        });
+    }
+
+    /// <summary>
+    /// The native list refers to the loops that the proxies hold; they stay the proxies'.
+    /// </summary>
+    internal static unsafe void ConvertCurveLoopListToNative(ref IList<CurveLoopProxy> managedObj, CurveLoopListPtr* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_ownerarrref passTypeStruct)
+    {
+        if (!IsNullConverted(managedObj, nativeObj, 8ul, convParam))
+        {
+            SetNativeSlotList(managedObj, nativeObj, (item, slot) => gjh(item, (CurveLoop**)slot, convParam));
+        }
+    }
+
+    internal static unsafe void ConvertPropertyTableEntryListToNative(ref IList<PropertyTableEntryProxy> managedObj, PropertyTableEntryListPtr* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_ownerarrref passTypeStruct)
+    {
+        if (!IsNullConverted(managedObj, nativeObj, 8ul, convParam))
+        {
+            SetNativeSlotList(managedObj, nativeObj, (item, slot) => ConvertPropertyTableValueToNative(item, (PropertyTable**)slot, convParam));
+        }
+    }
+
+    internal static unsafe void WrapXYZList(XYZListPtr* nativeObj, ref IList<XYZProxy> managedObj, _api_proxytype_tag_arr passTypeStruct)
+    {
+        double[] xyz = CopyNativeList<double>(nativeObj, 3, 24ul, &MoveMemory24);
+        List<XYZProxy> points = new List<XYZProxy>();
+        for (int i = 0; i < xyz.Length; i += 3)
+        {
+            points.Add(new XYZProxy(xyz[i], xyz[i + 1], xyz[i + 2]));
+        }
+        managedObj = points;
+    }
+
+    internal static unsafe void WrapElementIdList(ElementIdListPtr* nativeObj, ref IList<ElementIdProxy> managedObj, _api_proxytype_tag_arr passTypeStruct)
+    {
+        ElementId[] ids = CopyNativeList<ElementId>(nativeObj, 1, 8ul, &MoveMemory8);
+        List<ElementIdProxy> proxies = new List<ElementIdProxy>();
+        for (int i = 0; i < ids.Length; i++)
+        {
+            ElementIdProxy proxy = null;
+            fixed (ElementId* id = &ids[i])
+            {
+                ConvertElementIdToManaged(id, ref proxy, new _api_proxytype_tag_elementid());
+            }
+            proxies.Add(proxy);
+        }
+        managedObj = proxies;
+    }
+
+    internal static unsafe void WrapStringList(StringArrayPtr* nativeObj, ref IList<string> managedObj, _api_proxytype_tag_arr passTypeStruct)
+    {
+        AString* strings = *(AString**)nativeObj;
+        List<string> texts = new List<string>();
+        for (int i = GetNativeListCount(nativeObj, 8ul); i > 0; i--, strings++)
+        {
+            string text = null;
+            ReadNativeString(strings, ref text);
+            texts.Add(text);
+        }
+        managedObj = texts;
+    }
+
+    internal static unsafe void WrapPolymeshFacetList(AnyIndexedSlot* nativeObj, ref IList<PolymeshFacetProxy> managedObj, _api_proxytype_tag_arr passTypeStruct)
+    {
+        std70.StdIteratorB it;
+        std70.StdIteratorB end;
+        InitIteratorFromPointerAny(nativeObj, &it);
+        InitIteratorFromIndexedAny(nativeObj, &end);
+        List<PolymeshFacetProxy> facets = new List<PolymeshFacetProxy>();
+        for (; !AreIteratorsEqualB(&it, &end); AdvanceIteratorByTwelve(&it))
+        {
+            int* indices = (int*)GetPolymeshFacetTarget(&it);
+            facets.Add(new PolymeshFacetProxy(indices[0], indices[1], indices[2]));
+        }
+        managedObj = facets;
+    }
+
+    /// <summary>
+    /// Walks the set's nodes from the one after the head until it is back at the head.
+    /// </summary>
+    internal static unsafe void WrapElementIdSet(crs_impl.ElementIdSetPtr* nativeObj, ref ISet<ElementIdProxy> managedObj, _api_proxytype_tag_set passTypeStruct)
+    {
+        crs.NativeNodeB* head = *(crs.NativeNodeB**)nativeObj;
+        HashSet<ElementIdProxy> ids = new HashSet<ElementIdProxy>();
+        if (head != null)
+        {
+            for (crs.NativeNodeA* node = *(crs.NativeNodeA**)head; AxeDiffersFromBdg(node, head); node = *(crs.NativeNodeA**)node)
+            {
+                ids.Add(new ElementIdProxy(*(ElementId*)((byte*)node + 8)));
+            }
+        }
+        managedObj = ids;
+    }
+
+    /// <summary>
+    /// The list owned its loops: each proxy takes its loop out of its slot and owns it.
+    /// </summary>
+    internal static unsafe void WrapCurveLoopList(CurveLoopListRef* nativeObj, ref IList<CurveLoopProxy> managedObj, _api_proxytype_tag_ownerarr passTypeStruct)
+    {
+        List<CurveLoopProxy> loops = new List<CurveLoopProxy>();
+        int count = GetNativeListCount(nativeObj, 8ul);
+        for (int i = 0; i < count; i++)
+        {
+            CurveLoopProxy loop = null;
+            ConvertOwnedCurveLoopToManaged(GetIndexedSlot((IndexedSlotArray*)nativeObj, i), ref loop, new _api_proxytype_tag_owner());
+            loops.Add(loop);
+        }
+        managedObj = loops;
+    }
+
+    internal static unsafe void WrapPropertyTableEntryList(PropertyTableEntryListRef* nativeObj, ref IList<PropertyTableEntryProxy> managedObj, _api_proxytype_tag_ownerarr passTypeStruct)
+    {
+        std70.StdIteratorC it;
+        std70.StdIteratorC end;
+        InitIteratorFromPointerAng((ElementSlotArray*)nativeObj, &it);
+        InitIteratorFromIndexedAng((ElementSlotArray*)nativeObj, &end);
+        List<PropertyTableEntryProxy> tables = new List<PropertyTableEntryProxy>();
+        for (; !AreIteratorsEqualC(&it, &end); AdvanceIteratorByEight(&it))
+        {
+            PropertyTableEntryProxy table = null;
+            ConvertOwnedPropertyTableEntryToManaged(GetAncTarget(&it), ref table, new _api_proxytype_tag_owner());
+            tables.Add(table);
+        }
+        managedObj = tables;
+    }
+
+    internal static unsafe void WrapToposurfaceDataList(ToposurfaceDataListRef* nativeObj, ref IList<ToposurfaceDataProxy> managedObj, _api_proxytype_tag_ownerarr passTypeStruct)
+    {
+        std70.StdIteratorA it;
+        std70.StdIteratorA end;
+        InitIteratorFromPointer((IndexedPointer*)nativeObj, &it);
+        InitIteratorFromIndexed((IndexedPointer*)nativeObj, &end);
+        List<ToposurfaceDataProxy> data = new List<ToposurfaceDataProxy>();
+        for (; !AreIteratorsEqual(&it, &end); AdvanceIteratorByOne(&it))
+        {
+            ToposurfaceDataProxy item = null;
+            ConvertOwnedToposurfaceDataToManaged(GetIteratorTarget(&it), ref item, new _api_proxytype_tag_owner());
+            data.Add(item);
+        }
+        managedObj = data;
     }
 }

@@ -11,6 +11,22 @@ internal partial class SiteSubRegionHandle : IDisposable
 	/// </summary>
 	private unsafe ProxyLinkSlot* m_weakPtr;
 
+	/// <summary>
+	/// Links the handle to pNativeObj in a link slot of its own; a null pointer leaves it unlinked.
+	/// </summary>
+	internal unsafe SiteSubRegionHandle(SiteSubRegion* pNativeObj)
+	{
+		if (pNativeObj != null)
+		{
+			m_weakPtr = global::Module1.SetSiteSubRegionOnLink((ProxyLinkSlot*)global::Module1.igi(1uL, 8uL), pNativeObj);
+		}
+	}
+
+	~SiteSubRegionHandle()
+	{
+		Dispose(false);
+	}
+
 	private void DestroyInstance()
 	{
 		deleteWeakPointer();
@@ -28,6 +44,14 @@ internal partial class SiteSubRegionHandle : IDisposable
 		global::Module1.validateManagedInstance(m_weakPtr);
 		SiteSubRegion* result = (SiteSubRegion*)global::Module1.ibb((ProxyLink*)m_weakPtr);
 		global::Module1.validateNativeInstance(result);
+		GC.KeepAlive(this);
+		return result;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe bool isValid()
+	{
+		bool result = global::Module1.ibb((ProxyLink*)m_weakPtr) != null;
 		GC.KeepAlive(this);
 		return result;
 	}

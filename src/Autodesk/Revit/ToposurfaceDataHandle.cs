@@ -17,6 +17,23 @@ internal partial class ToposurfaceDataHandle : IDisposable
 		m_weakPtr = null;
 	}
 
+	/// <summary>
+	/// Links the handle to pNativeObj in a link slot of its own; a null pointer leaves it unlinked.
+	/// </summary>
+	internal unsafe ToposurfaceDataHandle(ToposurfaceData* pNativeObj)
+	{
+		if (pNativeObj != null)
+		{
+			m_weakPtr = (ProxyLinkHandle*)global::Module1.igi(1uL, 8uL);
+			global::Module1.ibf((ProxyLink*)m_weakPtr, global::Module1.ibe((ReferenceableClass*)pNativeObj));
+		}
+	}
+
+	~ToposurfaceDataHandle()
+	{
+		Dispose(false);
+	}
+
 	private void DestroyInstance()
 	{
 		deleteWeakPointer();
@@ -25,6 +42,25 @@ internal partial class ToposurfaceDataHandle : IDisposable
 	private void FinalizeInstance()
 	{
 		deleteWeakPointer();
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe bool isValid()
+	{
+		bool result = global::Module1.ibb((ProxyLink*)m_weakPtr) != null;
+		GC.KeepAlive(this);
+		return result;
+	}
+
+	internal unsafe ToposurfaceData* getValidPtr()
+	{
+		// The link is validated before it is resolved, and the resolved native instance is
+		// validated before it is returned.
+		global::Module1.validateManagedInstance(m_weakPtr);
+		ToposurfaceData* result = (ToposurfaceData*)global::Module1.ibb((ProxyLink*)m_weakPtr);
+		global::Module1.validateNativeInstance(result);
+		GC.KeepAlive(this);
+		return result;
 	}
 
 	private unsafe void deleteWeakPointer()

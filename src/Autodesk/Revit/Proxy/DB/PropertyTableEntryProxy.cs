@@ -16,6 +16,28 @@ internal class PropertyTableEntryProxy : IDisposable
 
 	protected unsafe global::PropertyTable* m_pOwnedObject;
 
+	/// <summary>
+	/// An owned object is kept in m_pOwnedObject and freed by this proxy; one that is not owned is
+	/// reached through a weak handle linked to it. The handle exists either way, unlinked when owned.
+	/// </summary>
+	internal unsafe PropertyTableEntryProxy(global::PropertyTable* pNativeObj, [MarshalAs(UnmanagedType.U1)] bool owned)
+	{
+		if (owned)
+		{
+			m_pOwnedObject = pNativeObj;
+			m_wpRefObject = new ajc(null);
+		}
+		else
+		{
+			m_wpRefObject = new ajc(pNativeObj);
+		}
+	}
+
+	~PropertyTableEntryProxy()
+	{
+		Dispose(false);
+	}
+
 	private void DestroyInstance()
 	{
 		ReleaseUnmanagedResources(disposing: true);
@@ -40,8 +62,8 @@ internal class PropertyTableEntryProxy : IDisposable
 			if (disposing)
 			{
 				ptr2 = ptr;
-				global::Module1.hzt(ptr2);
-				global::Module1.hzn(ptr2);
+				global::Module1.DestroyPropertyTable(ptr2);
+				global::Module1.FreePropertyTable(ptr2);
 			}
 			else if (global::Module1.iey() != null)
 			{
@@ -54,8 +76,8 @@ internal class PropertyTableEntryProxy : IDisposable
 				ptr3 = m_pOwnedObject;
 				if (ptr3 != null)
 				{
-					global::Module1.hzt(ptr3);
-					global::Module1.hzn(ptr3);
+					global::Module1.DestroyPropertyTable(ptr3);
+					global::Module1.FreePropertyTable(ptr3);
 				}
 			}
 			// Cleared on every path so a second release call does nothing.

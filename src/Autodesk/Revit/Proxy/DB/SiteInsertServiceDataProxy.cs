@@ -16,6 +16,28 @@ internal class SiteInsertServiceDataProxy : IDisposable
 
 	protected unsafe global::SiteInsertServiceData* m_pOwnedObject;
 
+	/// <summary>
+	/// An owned object is kept in m_pOwnedObject and freed by this proxy; one that is not owned is
+	/// reached through a weak handle linked to it. The handle exists either way, unlinked when owned.
+	/// </summary>
+	internal unsafe SiteInsertServiceDataProxy(global::SiteInsertServiceData* pNativeObj, [MarshalAs(UnmanagedType.U1)] bool owned)
+	{
+		if (owned)
+		{
+			m_pOwnedObject = pNativeObj;
+			m_wpRefObject = new SiteInsertServiceDataHandle(null);
+		}
+		else
+		{
+			m_wpRefObject = new SiteInsertServiceDataHandle(pNativeObj);
+		}
+	}
+
+	~SiteInsertServiceDataProxy()
+	{
+		Dispose(false);
+	}
+
 	private void DestroyInstance()
 	{
 		ReleaseUnmanagedResources(disposing: true);

@@ -16,6 +16,28 @@ internal class SiteSubRegionProxy : IDisposable
 
 	protected unsafe global::SiteSubRegion* m_pOwnedObject;
 
+	/// <summary>
+	/// An owned object is kept in m_pOwnedObject and freed by this proxy; one that is not owned is
+	/// reached through a weak handle linked to it. The handle exists either way, unlinked when owned.
+	/// </summary>
+	internal unsafe SiteSubRegionProxy(global::SiteSubRegion* pNativeObj, [MarshalAs(UnmanagedType.U1)] bool owned)
+	{
+		if (owned)
+		{
+			m_pOwnedObject = pNativeObj;
+			m_wpRefObject = new SiteSubRegionHandle(null);
+		}
+		else
+		{
+			m_wpRefObject = new SiteSubRegionHandle(pNativeObj);
+		}
+	}
+
+	~SiteSubRegionProxy()
+	{
+		Dispose(false);
+	}
+
 	private void DestroyInstance()
 	{
 		ReleaseUnmanagedResources(disposing: true);
@@ -38,7 +60,7 @@ internal class SiteSubRegionProxy : IDisposable
 			if (disposing)
 			{
 				ptr2 = ptr;
-				global::Module1.iag(ptr2);
+				global::Module1.DestroySiteSubRegion(ptr2);
 				// The size passed to delete must match the native object size of 24 bytes.
 				global::Module1.delete(ptr2, 24uL);
 			}
@@ -53,7 +75,7 @@ internal class SiteSubRegionProxy : IDisposable
 				ptr3 = m_pOwnedObject;
 				if (ptr3 != null)
 				{
-					global::Module1.iag(ptr3);
+					global::Module1.DestroySiteSubRegion(ptr3);
 					global::Module1.delete(ptr3, 24uL);
 				}
 			}

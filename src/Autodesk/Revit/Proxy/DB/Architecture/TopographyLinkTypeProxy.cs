@@ -11,6 +11,10 @@ namespace Autodesk.Revit.Proxy.DB.Architecture;
 /// </summary>
 internal class TopographyLinkTypeProxy : ElementTypeProxy
 {
+	internal unsafe TopographyLinkTypeProxy(global::TopographyLinkType* pNativeObj, [MarshalAs(UnmanagedType.U1)] bool owned) : base(pNativeObj, owned)
+	{
+	}
+
 	private void DestroyInstance()
 	{
 		ReleaseUnmanagedResources(disposing: true);

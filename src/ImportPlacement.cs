@@ -1,0 +1,11 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Sequential, Size = 1)]
+[NativeCppClass]
+internal struct ImportPlacement
+{
+	internal enum Enum
+	{
+	}
+}
