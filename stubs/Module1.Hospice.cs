@@ -62,7 +62,8 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Puts obj's teardown into the hospice; the caller holds the hospice's critical section.
+	/// Puts a discarded object's teardown into the hospice; the caller holds the hospice's critical
+	/// section.
 	/// </summary>
 	internal static unsafe void DiscardObject(DiscardedObjectsHospice* hospice, Action teardown)
 	{

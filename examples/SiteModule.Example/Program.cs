@@ -26,6 +26,10 @@ internal static unsafe class Program
 		Console.WriteLine("weak property table valid once the host destroyed it: " + entry.IsValidObject);
 		entry.Dispose();
 
+		ToposurfaceData* data = Module1.HostNew<ToposurfaceData>();
+		using ToposurfaceDataProxy surface = (ToposurfaceDataProxy)Module1.ToposurfaceDataProxy_ToposurfaceData_Creator(data, false);
+		Console.WriteLine("toposurface data from its creator valid: " + surface.IsValidObject);
+
 		IList<XYZProxy> points = new List<XYZProxy>();
 		for (int i = 0; i < words.Length; i++)
 		{
