@@ -596,7 +596,7 @@ internal partial class Module1
 
     internal static unsafe void ConvertToposurfaceDataListToNative(ref IList<ToposurfaceDataProxy> managedObj, ToposurfaceDataListPtr* nativeObj, ManagedProxyToNativeParameter convParam)
     {
-        ConvertToposurfaceDataListToNative(ref managedObj, nativeObj, convParam, new _api_proxytype_tag_arr());
+        ConvertToposurfaceDataListToNative(ref managedObj, nativeObj, convParam, new _api_proxytype_tag_ownerarrref());
     }
 
     internal static unsafe void ConvertIntListListToNative(ref IList<IList<int>> managedObj, IntListListPtr* nativeObj, ManagedProxyToNativeParameter convParam)
@@ -1196,7 +1196,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void ConvertToposurfaceDataListToNative(ref IList<ToposurfaceDataProxy> managedObj, ToposurfaceDataListPtr* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_arr passTypeStruct)
+    internal static unsafe void ConvertToposurfaceDataListToNative(ref IList<ToposurfaceDataProxy> managedObj, ToposurfaceDataListPtr* nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_ownerarrref passTypeStruct)
     {
         if (!IsNullConverted(managedObj, nativeObj, 8ul, convParam))
         {
