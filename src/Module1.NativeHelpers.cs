@@ -30,7 +30,7 @@ partial class Module1
   {
     *(IntPtr*)h = IntPtr.Zero;
 
-    gxf(h, other);
+    AssignReferenceHandle(h, other);
 
     return h;
   }
@@ -389,7 +389,7 @@ partial class Module1
   #endregion
 
  #region NativeNodeA
-  internal static unsafe void NoOpReleaseAxe(crs.NativeNodeA* h)
+  internal static unsafe void NoOpReleaseNodeA(crs.NativeNodeA* h)
   {
     // Nothing is needed to do.
   }
@@ -926,7 +926,7 @@ partial class Module1
  #region CurveLoop
   internal static unsafe void ConvertCurveLoopToNative(ref CurveLoopProxy managedObj, CurveLoop** nativeObj, ManagedProxyToNativeParameter convParam, _api_proxytype_tag_refclass passTypeStruct)
   {
-    gjh(managedObj, nativeObj, convParam);
+    ConvertCurveLoopValueToNative(managedObj, nativeObj, convParam);
   }
   #endregion
 
@@ -942,7 +942,7 @@ partial class Module1
     }
     else
     {
-      gjg(nativeObj, ref managedObj);
+      CreateCurveLoopProxy(nativeObj, ref managedObj);
     }
   }
   #endregion
@@ -958,7 +958,7 @@ partial class Module1
     }
     else
     {
-      gka(nativeObj, ref managedObj);
+      CreatePropertyTableEntryProxy(nativeObj, ref managedObj);
     }
   }
   #endregion
@@ -1004,7 +1004,7 @@ partial class Module1
     }
     else
     {
-      gng(nativeObj, ref managedObj);
+      CreateToposurfaceDataProxy(nativeObj, ref managedObj);
     }
   }
   #endregion
@@ -1211,7 +1211,7 @@ partial class Module1
   }
   #endregion
  #region NativeAssignable
-  internal static unsafe crs.NativeAssignable* AssignAxaHandle(crs.NativeAssignable* h,crs.NativeAssignable* A_0)
+  internal static unsafe crs.NativeAssignable* AssignNativeAssignable(crs.NativeAssignable* h,crs.NativeAssignable* A_0)
   {
     return (crs.NativeAssignable*)h;
   }
@@ -1249,7 +1249,7 @@ partial class Module1
 
  #region NativeNodeA
   [return: MarshalAs(UnmanagedType.U1)]
-  internal static unsafe bool AxeDiffersFromBdg(crs.NativeNodeA* h, crs.NativeNodeB* x)
+  internal static unsafe bool NodeADiffersFromNodeB(crs.NativeNodeA* h, crs.NativeNodeB* x)
   {
     return !hgc(h, x);
   }
@@ -1293,19 +1293,19 @@ partial class Module1
   }
   #endregion
  #region StdIteratorC
-  internal static unsafe PropertyTableEntrySlot* GetAncTarget(std70.StdIteratorC* h)
+  internal static unsafe PropertyTableEntrySlot* GetPropertyTableEntrySlotTarget(std70.StdIteratorC* h)
   {
     return *((PropertyTableEntrySlot** )h);
   }
   #endregion
  #region ElementSlotArray
-  internal static unsafe PropertyTableEntrySlot* GetAncFromAng(ElementSlotArray* h)
+  internal static unsafe PropertyTableEntrySlot* GetFirstElementSlot(ElementSlotArray* h)
   {
     return *((PropertyTableEntrySlot** )h);
   }
   #endregion
  #region StdIteratorC
-  internal static unsafe std70.StdIteratorC* InitIteratorFromIndexedAng(ElementSlotArray* h, std70.StdIteratorC* iterator)
+  internal static unsafe std70.StdIteratorC* InitIteratorFromIndexedElementSlots(ElementSlotArray* h, std70.StdIteratorC* iterator)
   {
     void* result = iba(*(void**)h);
     *(void**)iterator = result;
@@ -1313,7 +1313,7 @@ partial class Module1
   }
   #endregion
  #region StdIteratorC
-  internal static unsafe std70.StdIteratorC* InitIteratorFromPointerAng(ElementSlotArray* h, std70.StdIteratorC* iterator)
+  internal static unsafe std70.StdIteratorC* InitIteratorFromPointerElementSlots(ElementSlotArray* h, std70.StdIteratorC* iterator)
   {
     *(void**)iterator= *(void**)h;
     return iterator;
@@ -1329,7 +1329,7 @@ partial class Module1
   /// <summary>
   /// Zeroes the first pointer without freeing what it pointed to.
   /// </summary>
-  internal static unsafe crs.NativeVectorHeaderG* ClearBdwPointer(crs.NativeVectorHeaderG* h)
+  internal static unsafe crs.NativeVectorHeaderG* ClearVectorHeaderG(crs.NativeVectorHeaderG* h)
   {
     *(void**)h = (void*)0;
     return h;
@@ -1359,13 +1359,13 @@ partial class Module1
   }
   #endregion
  #region NativeVectorA
-  internal static unsafe crs.NativeAllocatorE* CastApkToBbl(crs.NativeVectorA* h)
+  internal static unsafe crs.NativeAllocatorE* CastVectorToAllocator(crs.NativeVectorA* h)
   {
     return ((crs.NativeAllocatorE* )h);
   }
   #endregion
  #region NativeVectorA
-  internal static unsafe std.StdAwcPointer** CastApkToAwcPointerArray(crs.NativeVectorA* h)
+  internal static unsafe std.StdAwcPointer** CastVectorToStdAwcPointerArray(crs.NativeVectorA* h)
   {
     return ((std.StdAwcPointer** )h);
   }
@@ -1399,7 +1399,7 @@ partial class Module1
   }
   #endregion
  #region NativeVectorHeaderH
-  internal static unsafe crs.NativeVectorHeaderH* ClearBdxPointer(crs.NativeVectorHeaderH* h)
+  internal static unsafe crs.NativeVectorHeaderH* ClearVectorHeaderH(crs.NativeVectorHeaderH* h)
   {
     *(void**)h = (void*)0;
     return h;
@@ -1429,13 +1429,13 @@ partial class Module1
   }
   #endregion
  #region NativeVectorB
-  internal static unsafe crs.NativeAllocatorD* CastApiToBbo(crs.NativeVectorB* h)
+  internal static unsafe crs.NativeAllocatorD* CastVectorToAllocatorB(crs.NativeVectorB* h)
     {
       return ((crs.NativeAllocatorD*)h);
     }
   #endregion
  #region NativeVectorB
-  internal static unsafe std.StdAwfPointer** CastApiToAwfPointerArray(crs.NativeVectorB* h)
+  internal static unsafe std.StdAwfPointer** CastVectorToStdAwfPointerArray(crs.NativeVectorB* h)
   {
     return ((std.StdAwfPointer** )h);
   }

@@ -865,7 +865,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void gxf(ReferenceHandle* handle, ReferenceHandle* other)
+    internal static unsafe void AssignReferenceHandle(ReferenceHandle* handle, ReferenceHandle* other)
     {
         AssignObjectHandle((ScopedHandle*)handle, (ScopedHandle*)other);
     }
@@ -874,7 +874,7 @@ internal partial class Module1
     /// A finalized proxy hands its region to the hospice, which later gives it the teardown that
     /// ReleaseSiteSubRegion gives an owning slot.
     /// </summary>
-    internal static unsafe void gpw(DiscardedObjectsHospice* hospice, SiteSubRegion* region)
+    internal static unsafe void DiscardSiteSubRegion(DiscardedObjectsHospice* hospice, SiteSubRegion* region)
     {
         IntPtr discarded = (IntPtr)region;
         DiscardToHospice(hospice, () =>
@@ -884,7 +884,7 @@ internal partial class Module1
         });
     }
 
-    internal static unsafe void gqp(DiscardedObjectsHospice* hospice, ToposurfaceData* data)
+    internal static unsafe void DiscardToposurfaceData(DiscardedObjectsHospice* hospice, ToposurfaceData* data)
     {
         IntPtr discarded = (IntPtr)data;
         DiscardToHospice(hospice, () =>
@@ -894,7 +894,7 @@ internal partial class Module1
         });
     }
 
-    internal static unsafe void gos(DiscardedObjectsHospice* hospice, PropertyTable* table)
+    internal static unsafe void DiscardPropertyTable(DiscardedObjectsHospice* hospice, PropertyTable* table)
     {
         IntPtr discarded = (IntPtr)table;
         DiscardToHospice(hospice, () =>
@@ -904,7 +904,7 @@ internal partial class Module1
         });
     }
 
-    internal static unsafe void gpl(DiscardedObjectsHospice* hospice, SiteInsertServiceData* data)
+    internal static unsafe void DiscardSiteInsertServiceData(DiscardedObjectsHospice* hospice, SiteInsertServiceData* data)
     {
         IntPtr discarded = (IntPtr)data;
         DiscardToHospice(hospice, () =>
@@ -990,7 +990,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void gjh(CurveLoopProxy managedObj, CurveLoop** nativeObj, ManagedProxyToNativeParameter convParam)
+    internal static unsafe void ConvertCurveLoopValueToNative(CurveLoopProxy managedObj, CurveLoop** nativeObj, ManagedProxyToNativeParameter convParam)
     {
         if (!IsNullConverted(managedObj, nativeObj, 8ul, convParam))
         {
@@ -1085,19 +1085,19 @@ internal partial class Module1
         managedObj = option == null ? null : new TopographyLinkLoadOptionProxy(option, true);
     }
 
-    internal static unsafe void gjg(CurveLoopPtr* nativeObj, ref CurveLoopProxy managedObj)
+    internal static unsafe void CreateCurveLoopProxy(CurveLoopPtr* nativeObj, ref CurveLoopProxy managedObj)
     {
         CurveLoop* loop = TakeCurveLoop(nativeObj);
         managedObj = loop == null ? null : new CurveLoopProxy(loop, true);
     }
 
-    internal static unsafe void gka(PropertyTableEntrySlot* nativeObj, ref PropertyTableEntryProxy managedObj)
+    internal static unsafe void CreatePropertyTableEntryProxy(PropertyTableEntrySlot* nativeObj, ref PropertyTableEntryProxy managedObj)
     {
         PropertyTable* table = TakePropertyTable(nativeObj);
         managedObj = table == null ? null : new PropertyTableEntryProxy(table, true);
     }
 
-    internal static unsafe void gng(ToposurfaceDataPtr* nativeObj, ref ToposurfaceDataProxy managedObj)
+    internal static unsafe void CreateToposurfaceDataProxy(ToposurfaceDataPtr* nativeObj, ref ToposurfaceDataProxy managedObj)
     {
         ToposurfaceData* data = TakeToposurfaceData(nativeObj);
         managedObj = data == null ? null : (ToposurfaceDataProxy)ToposurfaceDataProxy_ToposurfaceData_Creator(data, true);
@@ -1231,7 +1231,7 @@ internal partial class Module1
     {
         if (!IsNullConverted(managedObj, nativeObj, 8ul, convParam))
         {
-            SetNativeSlotList(managedObj, nativeObj, (item, slot) => gjh(item, (CurveLoop**)slot, convParam));
+            SetNativeSlotList(managedObj, nativeObj, (item, slot) => ConvertCurveLoopValueToNative(item, (CurveLoop**)slot, convParam));
         }
     }
 
@@ -1307,7 +1307,7 @@ internal partial class Module1
         HashSet<ElementIdProxy> ids = new HashSet<ElementIdProxy>();
         if (head != null)
         {
-            for (crs.NativeNodeA* node = *(crs.NativeNodeA**)head; AxeDiffersFromBdg(node, head); node = *(crs.NativeNodeA**)node)
+            for (crs.NativeNodeA* node = *(crs.NativeNodeA**)head; NodeADiffersFromNodeB(node, head); node = *(crs.NativeNodeA**)node)
             {
                 ids.Add(new ElementIdProxy(*(ElementId*)((byte*)node + 8)));
             }
@@ -1335,13 +1335,13 @@ internal partial class Module1
     {
         std70.StdIteratorC it;
         std70.StdIteratorC end;
-        InitIteratorFromPointerAng((ElementSlotArray*)nativeObj, &it);
-        InitIteratorFromIndexedAng((ElementSlotArray*)nativeObj, &end);
+        InitIteratorFromPointerElementSlots((ElementSlotArray*)nativeObj, &it);
+        InitIteratorFromIndexedElementSlots((ElementSlotArray*)nativeObj, &end);
         List<PropertyTableEntryProxy> tables = new List<PropertyTableEntryProxy>();
         for (; !AreIteratorsEqualC(&it, &end); AdvanceIteratorByEight(&it))
         {
             PropertyTableEntryProxy table = null;
-            ConvertOwnedPropertyTableEntryToManaged(GetAncTarget(&it), ref table, new _api_proxytype_tag_owner());
+            ConvertOwnedPropertyTableEntryToManaged(GetPropertyTableEntrySlotTarget(&it), ref table, new _api_proxytype_tag_owner());
             tables.Add(table);
         }
         managedObj = tables;

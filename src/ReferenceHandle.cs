@@ -16,7 +16,7 @@ internal struct ReferenceHandle
 		if (target != null)
 		{
 			*(long*)target = 0L;
-			global::Module1.gxf(target, source);
+			global::Module1.AssignReferenceHandle(target, source);
 		}
 	}
 }

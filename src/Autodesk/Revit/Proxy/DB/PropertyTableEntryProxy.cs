@@ -12,7 +12,7 @@ namespace Autodesk.Revit.Proxy.DB;
 /// </summary>
 internal class PropertyTableEntryProxy : IDisposable
 {
-	protected readonly ajc m_wpRefObject;
+	protected readonly PropertyTableHandle m_wpRefObject;
 
 	protected unsafe global::PropertyTable* m_pOwnedObject;
 
@@ -25,11 +25,11 @@ internal class PropertyTableEntryProxy : IDisposable
 		if (owned)
 		{
 			m_pOwnedObject = pNativeObj;
-			m_wpRefObject = new ajc(null);
+			m_wpRefObject = new PropertyTableHandle(null);
 		}
 		else
 		{
-			m_wpRefObject = new ajc(pNativeObj);
+			m_wpRefObject = new PropertyTableHandle(pNativeObj);
 		}
 	}
 
@@ -69,7 +69,7 @@ internal class PropertyTableEntryProxy : IDisposable
 			{
 				ptr4 = global::Module1.hzu(global::Module1.iey());
 				global::PropertyTable* ptr5 = m_pOwnedObject;
-				global::Module1.gos(ptr4, ptr5);
+				global::Module1.DiscardPropertyTable(ptr4, ptr5);
 			}
 			else if (global::Module1.iex())
 			{

@@ -69,7 +69,7 @@ internal class SiteInsertServiceDataProxy : IDisposable
 			{
 				ptr4 = global::Module1.hzu(global::Module1.iey());
 				global::SiteInsertServiceData* ptr5 = m_pOwnedObject;
-				global::Module1.gpl(ptr4, ptr5);
+				global::Module1.DiscardSiteInsertServiceData(ptr4, ptr5);
 			}
 			else if (global::Module1.iex())
 			{

@@ -68,7 +68,7 @@ internal class SiteSubRegionProxy : IDisposable
 			{
 				ptr4 = global::Module1.hzu(global::Module1.iey());
 				global::SiteSubRegion* ptr5 = m_pOwnedObject;
-				global::Module1.gpw(ptr4, ptr5);
+				global::Module1.DiscardSiteSubRegion(ptr4, ptr5);
 			}
 			else if (global::Module1.iex())
 			{

@@ -68,7 +68,7 @@ internal class ToposurfaceDataProxy : IDisposable
 			{
 				ptr4 = global::Module1.hzu(global::Module1.iey());
 				global::ToposurfaceData* ptr5 = m_pOwnedObject;
-				global::Module1.gqp(ptr4, ptr5);
+				global::Module1.DiscardToposurfaceData(ptr4, ptr5);
 			}
 			else if (global::Module1.iex())
 			{

@@ -7,7 +7,7 @@ namespace Autodesk.Revit;
 /// <summary>
 /// The weak handle of PropertyTableEntryProxy: a link to a native PropertyTable that it never owns.
 /// </summary>
-internal class ajc : IDisposable
+internal class PropertyTableHandle : IDisposable
 {
 	/// <summary>
 	/// Weak link to the native PropertyTable; it is released here but never owns the table.
@@ -17,7 +17,7 @@ internal class ajc : IDisposable
 	/// <summary>
 	/// Links the handle to pNativeObj in a link slot of its own; a null pointer leaves it unlinked.
 	/// </summary>
-	internal unsafe ajc(PropertyTable* pNativeObj)
+	internal unsafe PropertyTableHandle(PropertyTable* pNativeObj)
 	{
 		if (pNativeObj != null)
 		{
@@ -25,7 +25,7 @@ internal class ajc : IDisposable
 		}
 	}
 
-	~ajc()
+	~PropertyTableHandle()
 	{
 		Dispose(false);
 	}
