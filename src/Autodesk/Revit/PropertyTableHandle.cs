@@ -68,7 +68,7 @@ internal class PropertyTableHandle : IDisposable
 			PropertyTableLinkSlot* ptr = m_weakPtr;
 			if (ptr != null)
 			{
-				void* value = global::Module1.DestroyPropertyTableLinkHandle(ptr, 1u);
+				global::Module1.DestroyPropertyTableLinkHandle(ptr, 1u);
 			}
 		}
 		finally

@@ -65,7 +65,7 @@ internal partial class SiteInsertServiceDataHandle : IDisposable
 			SiteInsertLinkSlot* ptr = m_weakPtr;
 			if (ptr != null)
 			{
-				void* value = global::Module1.DestroySiteInsertHandle(ptr, 1u);
+				global::Module1.DestroySiteInsertHandle(ptr, 1u);
 			}
 		}
 		finally

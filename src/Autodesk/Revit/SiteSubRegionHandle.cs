@@ -65,7 +65,7 @@ internal partial class SiteSubRegionHandle : IDisposable
 			ProxyLinkSlot* ptr = m_weakPtr;
 			if (ptr != null)
 			{
-				void* value = global::Module1.DestroyLinkHandle(ptr, 1u);
+				global::Module1.DestroyLinkHandle(ptr, 1u);
 			}
 		}
 		finally

@@ -72,7 +72,7 @@ internal partial class ToposurfaceDataHandle : IDisposable
 			ProxyLinkHandle* ptr = m_weakPtr;
 			if (ptr != null)
 			{
-				void* value = global::Module1.DestroyProxyLinkHandle(ptr, 1u);
+				global::Module1.DestroyProxyLinkHandle(ptr, 1u);
 			}
 		}
 		finally

@@ -52,32 +52,25 @@ internal class PropertyTableEntryProxy : IDisposable
 	internal unsafe virtual void ReleaseUnmanagedResources([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
 		global::PropertyTable* ptr = m_pOwnedObject;
-		global::PropertyTable* ptr2;
-		global::PropertyTable* ptr3;
-		global::DiscardedObjectsHospice* ptr4;
 		// A null owned pointer means only the weak link is held or the table was already released,
 		// so there is nothing to free here.
 		if (ptr != null)
 		{
 			if (disposing)
 			{
-				ptr2 = ptr;
-				global::Module1.DestroyPropertyTable(ptr2);
-				global::Module1.FreePropertyTable(ptr2);
+				global::Module1.DestroyPropertyTable(ptr);
+				global::Module1.FreePropertyTable(ptr);
 			}
 			else if (global::Module1.iey() != null)
 			{
-				ptr4 = global::Module1.hzu(global::Module1.iey());
-				global::PropertyTable* ptr5 = m_pOwnedObject;
-				global::Module1.DiscardPropertyTable(ptr4, ptr5);
+				global::Module1.DiscardPropertyTable(global::Module1.hzu(global::Module1.iey()), m_pOwnedObject);
 			}
 			else if (global::Module1.iex())
 			{
-				ptr3 = m_pOwnedObject;
-				if (ptr3 != null)
+				if (m_pOwnedObject != null)
 				{
-					global::Module1.DestroyPropertyTable(ptr3);
-					global::Module1.FreePropertyTable(ptr3);
+					global::Module1.DestroyPropertyTable(m_pOwnedObject);
+					global::Module1.FreePropertyTable(m_pOwnedObject);
 				}
 			}
 			// Cleared on every path so a second release call does nothing.
@@ -109,24 +102,19 @@ internal class PropertyTableEntryProxy : IDisposable
 	protected unsafe global::PropertyTable* getValidObject()
 	{
 		global::PropertyTable* ptr = m_pOwnedObject;
-		global::PropertyTable* ptr2;
-		if (ptr != null)
+		if (ptr == null)
 		{
-			ptr2 = ptr;
-		}
-		else
-		{
-			ptr2 = m_wpRefObject.getValidPtr();
+			ptr = m_wpRefObject.getValidPtr();
 		}
 		// Either source can yield null: the owned table was released or the weakly linked one is
 		// gone.
-		if (ptr2 == null)
+		if (ptr == null)
 		{
 			string text = "Cannot access disposed object of type PropertyTable.";
 			throw new InvalidObjectExceptionProxy(new FunctionIdProxy("F:\\Ship_0_1\\2027_px64\\Source\\Site\\SiteDBAPI\\gensrc\\APIPropertyTableProxy.cpp", 258, "Autodesk::Revit::Proxy::DB::PropertyTableEntryProxy::getValidObject"), text);
 		}
 		GC.KeepAlive(this);
-		return ptr2;
+		return ptr;
 	}
 
 	internal unsafe global::PropertyTable* getNativeObjectAsPropertyTable()
@@ -147,7 +135,7 @@ internal class PropertyTableEntryProxy : IDisposable
 			}
 			finally
 			{
-				((IDisposable)(object)m_wpRefObject).Dispose();
+				m_wpRefObject.Dispose();
 			}
 		}
 		ReleaseUnmanagedResources(disposing: false);

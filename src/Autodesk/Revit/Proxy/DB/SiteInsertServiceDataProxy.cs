@@ -52,32 +52,25 @@ internal class SiteInsertServiceDataProxy : IDisposable
 	internal unsafe virtual void ReleaseUnmanagedResources([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
 		global::SiteInsertServiceData* ptr = m_pOwnedObject;
-		global::SiteInsertServiceData* ptr2;
-		global::SiteInsertServiceData* ptr3;
-		global::DiscardedObjectsHospice* ptr4;
 		// A null owned pointer means nothing is owned or it was already released.
 		if (ptr != null)
 		{
 			if (disposing)
 			{
-				ptr2 = ptr;
-				global::Module1.iae(ptr2);
+				global::Module1.iae(ptr);
 				// The size passed to delete must match the native object size of 112 bytes.
-				global::Module1.delete(ptr2, 112uL);
+				global::Module1.delete(ptr, 112uL);
 			}
 			else if (global::Module1.iey() != null)
 			{
-				ptr4 = global::Module1.hzu(global::Module1.iey());
-				global::SiteInsertServiceData* ptr5 = m_pOwnedObject;
-				global::Module1.DiscardSiteInsertServiceData(ptr4, ptr5);
+				global::Module1.DiscardSiteInsertServiceData(global::Module1.hzu(global::Module1.iey()), m_pOwnedObject);
 			}
 			else if (global::Module1.iex())
 			{
-				ptr3 = m_pOwnedObject;
-				if (ptr3 != null)
+				if (m_pOwnedObject != null)
 				{
-					global::Module1.iae(ptr3);
-					global::Module1.delete(ptr3, 112uL);
+					global::Module1.iae(m_pOwnedObject);
+					global::Module1.delete(m_pOwnedObject, 112uL);
 				}
 			}
 			// Cleared on every path so repeated release calls do nothing.
@@ -107,24 +100,19 @@ internal class SiteInsertServiceDataProxy : IDisposable
 	protected unsafe global::SiteInsertServiceData* getValidObject()
 	{
 		global::SiteInsertServiceData* ptr = m_pOwnedObject;
-		global::SiteInsertServiceData* ptr2;
-		if (ptr != null)
-		{
-			ptr2 = ptr;
-		}
-		else
+		if (ptr == null)
 		{
 			// The weak handle is used only when nothing is owned, and it may return null once the
 			// target is gone.
-			ptr2 = m_wpRefObject.getValidPtr();
+			ptr = m_wpRefObject.getValidPtr();
 		}
-		if (ptr2 == null)
+		if (ptr == null)
 		{
 			string text = "Cannot access disposed object of type SiteInsertServiceData.";
 			throw new InvalidObjectExceptionProxy(new FunctionIdProxy("F:\\Ship_0_1\\2027_px64\\Source\\Site\\SiteDBAPI\\gensrc\\APISiteInsertServiceDataProxy.cpp", 386, "Autodesk::Revit::Proxy::DB::SiteInsertServiceDataProxy::getValidObject"), text);
 		}
 		GC.KeepAlive(this);
-		return ptr2;
+		return ptr;
 	}
 
 	internal unsafe global::SiteInsertServiceData* getNativeObjectAsSiteInsertServiceData()
@@ -145,7 +133,7 @@ internal class SiteInsertServiceDataProxy : IDisposable
 			}
 			finally
 			{
-				((IDisposable)(object)m_wpRefObject).Dispose();
+				m_wpRefObject.Dispose();
 			}
 		}
 		ReleaseUnmanagedResources(disposing: false);

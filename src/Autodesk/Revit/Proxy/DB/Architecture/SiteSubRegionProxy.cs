@@ -52,31 +52,24 @@ internal class SiteSubRegionProxy : IDisposable
 	internal unsafe virtual void ReleaseUnmanagedResources([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
 		global::SiteSubRegion* ptr = m_pOwnedObject;
-		global::SiteSubRegion* ptr2;
-		global::SiteSubRegion* ptr3;
-		global::DiscardedObjectsHospice* ptr4;
 		if (ptr != null)
 		{
 			if (disposing)
 			{
-				ptr2 = ptr;
-				global::Module1.DestroySiteSubRegion(ptr2);
+				global::Module1.DestroySiteSubRegion(ptr);
 				// The size passed to delete must match the native object size of 24 bytes.
-				global::Module1.delete(ptr2, 24uL);
+				global::Module1.delete(ptr, 24uL);
 			}
 			else if (global::Module1.iey() != null)
 			{
-				ptr4 = global::Module1.hzu(global::Module1.iey());
-				global::SiteSubRegion* ptr5 = m_pOwnedObject;
-				global::Module1.DiscardSiteSubRegion(ptr4, ptr5);
+				global::Module1.DiscardSiteSubRegion(global::Module1.hzu(global::Module1.iey()), m_pOwnedObject);
 			}
 			else if (global::Module1.iex())
 			{
-				ptr3 = m_pOwnedObject;
-				if (ptr3 != null)
+				if (m_pOwnedObject != null)
 				{
-					global::Module1.DestroySiteSubRegion(ptr3);
-					global::Module1.delete(ptr3, 24uL);
+					global::Module1.DestroySiteSubRegion(m_pOwnedObject);
+					global::Module1.delete(m_pOwnedObject, 24uL);
 				}
 			}
 			// Cleared on every path so a second release does nothing.
@@ -106,24 +99,19 @@ internal class SiteSubRegionProxy : IDisposable
 	protected unsafe global::SiteSubRegion* getValidObject()
 	{
 		global::SiteSubRegion* ptr = m_pOwnedObject;
-		global::SiteSubRegion* ptr2;
-		if (ptr != null)
+		if (ptr == null)
 		{
-			ptr2 = ptr;
-		}
-		else
-		{
-			ptr2 = m_wpRefObject.getValidPtr();
+			ptr = m_wpRefObject.getValidPtr();
 		}
 		// Null from either source means the region was released or no longer exists, so access is
 		// refused.
-		if (ptr2 == null)
+		if (ptr == null)
 		{
 			string text = "Cannot access disposed object of type SiteSubRegion.";
 			throw new InvalidObjectExceptionProxy(new FunctionIdProxy("F:\\Ship_0_1\\2027_px64\\Source\\Site\\SiteDBAPI\\gensrc\\APISiteSubRegionProxy.cpp", 207, "Autodesk::Revit::Proxy::DB::Architecture::SiteSubRegionProxy::getValidObject"), text);
 		}
 		GC.KeepAlive(this);
-		return ptr2;
+		return ptr;
 	}
 
 	internal unsafe global::SiteSubRegion* getNativeObjectAsSiteSubRegion()
@@ -144,7 +132,7 @@ internal class SiteSubRegionProxy : IDisposable
 			}
 			finally
 			{
-				((IDisposable)(object)m_wpRefObject).Dispose();
+				m_wpRefObject.Dispose();
 			}
 		}
 		ReleaseUnmanagedResources(disposing: false);

@@ -52,31 +52,24 @@ internal class ToposurfaceDataProxy : IDisposable
 	internal unsafe virtual void ReleaseUnmanagedResources([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
 		global::ToposurfaceData* ptr = m_pOwnedObject;
-		global::ToposurfaceData* ptr2;
-		global::ToposurfaceData* ptr3;
-		global::DiscardedObjectsHospice* ptr4;
 		// A null owned pointer means nothing is owned or it was already released.
 		if (ptr != null)
 		{
 			if (disposing)
 			{
-				ptr2 = ptr;
-				global::Module1.ibt(ptr2);
-				global::Module1.iaj(ptr2);
+				global::Module1.ibt(ptr);
+				global::Module1.iaj(ptr);
 			}
 			else if (global::Module1.iey() != null)
 			{
-				ptr4 = global::Module1.hzu(global::Module1.iey());
-				global::ToposurfaceData* ptr5 = m_pOwnedObject;
-				global::Module1.DiscardToposurfaceData(ptr4, ptr5);
+				global::Module1.DiscardToposurfaceData(global::Module1.hzu(global::Module1.iey()), m_pOwnedObject);
 			}
 			else if (global::Module1.iex())
 			{
-				ptr3 = m_pOwnedObject;
-				if (ptr3 != null)
+				if (m_pOwnedObject != null)
 				{
-					global::Module1.ibt(ptr3);
-					global::Module1.iaj(ptr3);
+					global::Module1.ibt(m_pOwnedObject);
+					global::Module1.iaj(m_pOwnedObject);
 				}
 			}
 			// Cleared on every path so repeated release calls do nothing.
@@ -106,23 +99,18 @@ internal class ToposurfaceDataProxy : IDisposable
 	protected unsafe global::ToposurfaceData* getValidObject()
 	{
 		global::ToposurfaceData* ptr = m_pOwnedObject;
-		global::ToposurfaceData* ptr2;
-		if (ptr != null)
+		if (ptr == null)
 		{
-			ptr2 = ptr;
-		}
-		else
-		{
-			ptr2 = m_wpRefObject.getValidPtr();
+			ptr = m_wpRefObject.getValidPtr();
 		}
 		// Null from either source means the data is gone, so access is refused with an exception.
-		if (ptr2 == null)
+		if (ptr == null)
 		{
 			string text = "Cannot access disposed object of type ToposurfaceData.";
 			throw new global::Autodesk.Revit.Proxy.Exceptions.InvalidObjectExceptionProxy(new global::Autodesk.Revit.Proxy.Exceptions.FunctionIdProxy("F:\\Ship_0_1\\2027_px64\\Source\\Site\\SiteDBAPI\\gensrc\\APIToposurfaceDataProxy.cpp", 153, "Autodesk::Revit::Proxy::DB::Architecture::ToposurfaceDataProxy::getValidObject"), text);
 		}
 		GC.KeepAlive(this);
-		return ptr2;
+		return ptr;
 	}
 
 	internal unsafe global::ToposurfaceData* getNativeObjectAsToposurfaceData()
@@ -143,7 +131,7 @@ internal class ToposurfaceDataProxy : IDisposable
 			}
 			finally
 			{
-				((global::System.IDisposable)(object)m_wpRefObject).Dispose();
+				m_wpRefObject.Dispose();
 			}
 		}
 		ReleaseUnmanagedResources(false);
