@@ -13,9 +13,7 @@ partial class Module1
   /// </summary>
   internal static unsafe APIUnmanagedBoxes.UnmanagedBox* AllocObjectHandle(APIUnmanagedBoxes.UnmanagedBox* h, Type pObject)
   {
-    var t = GCHandle.Alloc(pObject);
-
-    *(IntPtr*)h= (IntPtr)t ;
+    *(IntPtr*)h = (IntPtr)GCHandle.Alloc(pObject);
 
     return h;
   }
@@ -38,29 +36,29 @@ partial class Module1
 
   #region TopographyLinkLoadOption
   /// <summary>
-  /// Bit 0 of A_0 decides whether the 40-byte object is freed at all. Bit 4 then chooses which free
-  /// path is used. For example, A_0 = 1 takes the first path, A_0 = 5 takes the sized delete of 40
-  /// bytes, and A_0 = 0 only runs the teardown call.
+  /// Bit 0 of flags decides whether the 40-byte object is freed at all. Bit 2 (the value 4) then
+  /// chooses which free path is used. For example, flags = 1 takes the first path, flags = 5 takes
+  /// the sized delete of 40 bytes, and flags = 0 only runs the teardown call.
   /// </summary>
-  internal static unsafe void* DeleteTopographyLinkLoadOption(TopographyLinkLoadOption* h, uint A_0)
+  internal static unsafe void* DeleteTopographyLinkLoadOption(TopographyLinkLoadOption* h, uint flags)
   {
     // The teardown call always runs before any free, so the object's contents are released even
     // when its memory is kept.
     DestroyTopographyLinkLoadOption(h);
-    if (Convert.ToBoolean(A_0 & 1))
+    if ((flags & 1) != 0)
     {
-      if (!Convert.ToBoolean(A_0 & 4))
+      if ((flags & 4) == 0)
       {
-        hzx((void*)h);
+        hzx(h);
       }
       else
       {
-        delete((void*)h, 40ul);
+        delete(h, 40ul);
       }
     }
     // The original pointer is returned even after it may have been freed. Callers must not
-    // dereference it when bit 0 of A_0 was set.
-    return ((void*)h);
+    // dereference it when bit 0 of flags was set.
+    return h;
   }
   #endregion
 
@@ -117,7 +115,7 @@ partial class Module1
   internal static unsafe void ReadBoolFromNative(bool* nativeObj, ref bool managedObj, _api_proxytype_tag_implicit passTypeStruct)
   {
     // Reads a one-byte native bool.
-    managedObj = *((bool* )nativeObj);
+    managedObj = *nativeObj;
   }
   #endregion
  #region XYZ
@@ -216,7 +214,7 @@ partial class Module1
  #region bool
   internal static unsafe void WriteBoolToNative(ref bool managedObj, bool* nativeObj, ManagedProxyToNativeParameter passTypeStruct, _api_proxytype_tag_implicit passTypeStruct2)
   {
-    *((bool* )nativeObj) = managedObj;
+    *nativeObj = managedObj;
   }
   #endregion
  #region AStringA
@@ -482,7 +480,7 @@ partial class Module1
   /// </summary>
   internal static unsafe PropertyTableEntrySlot* GetElementAddress(ElementSlotArray* h, int idx)
   {
-    return ((PropertyTableEntrySlot* )(void* )((ulong)(*((IntPtr* )h)) + (ulong)((long)idx * 8)));
+    return ((PropertyTableEntrySlot* )((ulong)(*((IntPtr* )h)) + (ulong)((long)idx * 8)));
   }
   #endregion
  #region PropertyTable
@@ -544,8 +542,7 @@ partial class Module1
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool VectorHasElements(crs.NativeVectorA* h)
   {
-    bool left = (*((IntPtr* )h) != IntPtr.Zero);
-    return left;
+    return (*((IntPtr* )h) != IntPtr.Zero);
   }
   #endregion
  #region NativeVectorA
@@ -581,8 +578,7 @@ partial class Module1
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool VectorHasElementsB(crs.NativeVectorB* h)
   {
-    bool left = (*((IntPtr* )h) != IntPtr.Zero);
-    return left;
+    return (*((IntPtr* )h) != IntPtr.Zero);
   }
   #endregion
  #region NativeVectorB
@@ -600,8 +596,7 @@ partial class Module1
    /// </summary>
    internal static unsafe ObjectHandleRef* AllocTypeHandle(ObjectHandleRef* h,Type t)
    {
-     var t_other = GCHandle.Alloc(t);
-     *(IntPtr*)h = (IntPtr)t_other;
+     *(IntPtr*)h = (IntPtr)GCHandle.Alloc(t);
      
      return h;
    }
@@ -614,7 +609,7 @@ partial class Module1
   /// </summary>
   internal static unsafe CurveLoopPtr* GetIndexedSlot(IndexedSlotArray* h, int idx)
   {
-    return ((CurveLoopPtr* )(void* )((ulong)(*((IntPtr* )h)) + (ulong)((long)idx * 8)));
+    return ((CurveLoopPtr* )((ulong)(*((IntPtr* )h)) + (ulong)((long)idx * 8)));
   }
   #endregion
 
@@ -770,59 +765,59 @@ partial class Module1
  #region AutoPointerReset
   /// <summary>
   /// Destroys the owning handle. The pointee is torn down first, then the slot is zeroed, then the
-  /// 8-byte slot itself is freed only when bit 0 of A_0 is set. With bit 0 clear, the caller keeps
+  /// 8-byte slot itself is freed only when bit 0 of flags is set. With bit 0 clear, the caller keeps
   /// the slot memory and only gets it back emptied.
   /// </summary>
-  internal static unsafe void* DestroyToposurfaceHandle(ToposurfaceDataPtr* h,uint A_0)
+  internal static unsafe void* DestroyToposurfaceHandle(ToposurfaceDataPtr* h,uint flags)
   {
                           ToposurfaceData* ptr = *(ToposurfaceData** )h;
                           // A null target skips both teardown calls. The slot is still zeroed, so
                           // destroying an empty handle is harmless.
-                          if (!((ptr) == null))
+                          if (ptr != null)
                           {
                               ibt(ptr);
                               iaj( ptr);
                           }
                           *(long*)h = 0L;
-                          // Bit 0 of A_0 decides whether the handle's own 8 bytes are freed. For
-                          // example, A_0 = 1 frees the slot and A_0 = 0 leaves it in place.
-                          if ((uint)((int)A_0 & 1u) != 0)
+                          // Bit 0 of flags decides whether the handle's own 8 bytes are freed. For
+                          // example, flags = 1 frees the slot and flags = 0 leaves it in place.
+                          if ((flags & 1u) != 0)
                           {
                               delete(h, 8ul);
                           }
-                          return (void*)h;
+                          return h;
   }
   #endregion
 
  #region AutoPointerReset
   /// <summary>
-  /// Releases the link held in the handle, then frees the 8-byte handle only when bit 0 of A_0 is
+  /// Releases the link held in the handle, then frees the 8-byte handle only when bit 0 of flags is
   /// set.
   /// </summary>
-  internal static unsafe void* DestroyProxyLinkHandle(ProxyLinkHandle* h,uint A_0)
+  internal static unsafe void* DestroyProxyLinkHandle(ProxyLinkHandle* h,uint flags)
   {
                           igj((ProxyLink* )h);
-                          if ((uint)((int)A_0 & 1u) != 0)
+                          if ((flags & 1u) != 0)
                           {
                               delete(h, 8ul);
                           }
-                          return (void*)h;
+                          return h;
   }
   #endregion
 
  #region SiteSubRegion
   /// <summary>
   /// Same rule as the proxy link handle: always release the link, and free the slot only for an odd
-  /// A_0.
+  /// flags.
   /// </summary>
-  internal static unsafe void* DestroyLinkHandle(ProxyLinkSlot* h,uint A_0)
+  internal static unsafe void* DestroyLinkHandle(ProxyLinkSlot* h,uint flags)
   {
                           igj((ProxyLink* )h);
-                          if ((uint)((int)A_0 & 1u) != 0)
+                          if ((flags & 1u) != 0)
                           {
                               delete(h, 8ul);
                           }
-                          return (void*)h;
+                          return h;
   }
   #endregion
 
@@ -830,36 +825,36 @@ partial class Module1
   /// <summary>
   /// Same rule for the site-insert link slot.
   /// </summary>
-  internal static unsafe void* DestroySiteInsertHandle(SiteInsertLinkSlot* h,uint A_0)
+  internal static unsafe void* DestroySiteInsertHandle(SiteInsertLinkSlot* h,uint flags)
   {
                           igj((ProxyLink* )h);
-                          if ((uint)((int)A_0 & 1u) != 0)
+                          if ((flags & 1u) != 0)
                           {
                               delete(h, 8ul);
                           }
-                          return (void*)h;
+                          return h;
   }
   #endregion
 
  #region AutoPointerReset
   /// <summary>
   /// Same teardown pattern as the toposurface handle: release the owned property table if present,
-  /// zero the slot, then free the 8-byte slot only when bit 0 of A_0 is set.
+  /// zero the slot, then free the 8-byte slot only when bit 0 of flags is set.
   /// </summary>
-  internal static unsafe void* DestroyPropertyTableHandle(PropertyTableEntrySlot* h,uint A_0)
+  internal static unsafe void* DestroyPropertyTableHandle(PropertyTableEntrySlot* h,uint flags)
   {
                           PropertyTable* ptr = *(PropertyTable** )h;
-                          if (!((ptr) == null))
+                          if (ptr != null)
                           {
                               DestroyPropertyTable(ptr);
                               FreePropertyTable(ptr);
                           }
                           *(long*)h = 0L;
-                          if ((uint)((int)A_0 & 1u) != 0)
+                          if ((flags & 1u) != 0)
                           {
                               delete(h, 8ul);
                           }
-                          return (void*)h;
+                          return h;
   }
   #endregion
 
@@ -867,14 +862,14 @@ partial class Module1
   /// <summary>
   /// Same rule for the property-table link slot.
   /// </summary>
-  internal static unsafe void* DestroyPropertyTableLinkHandle(PropertyTableLinkSlot* h,uint A_0)
+  internal static unsafe void* DestroyPropertyTableLinkHandle(PropertyTableLinkSlot* h,uint flags)
   {
                           igj((ProxyLink* )h);
-                          if ((uint)((int)A_0 & 1u) != 0)
+                          if ((flags & 1u) != 0)
                           {
                               delete(h, 8ul);
                           }
-                          return (void*)h;
+                          return h;
   }
   #endregion
 
@@ -883,20 +878,20 @@ partial class Module1
   /// Same teardown pattern for an owned curve loop. The slot is zeroed whether or not it held a
   /// loop.
   /// </summary>
-  internal static unsafe void* DestroyCurveLoopHandle(CurveLoopPtr* h,uint A_0)
+  internal static unsafe void* DestroyCurveLoopHandle(CurveLoopPtr* h,uint flags)
   {
                           CurveLoop* ptr = *(CurveLoop** )h;
-                          if (!((ptr) == null))
+                          if (ptr != null)
                           {
                               iax(ptr);
                               hzd(ptr);
                           }
                           *(long*)h = 0L;
-                          if ((uint)((int)A_0 & 1u) != 0)
+                          if ((flags & 1u) != 0)
                           {
                               delete(h, 8ul);
                           }
-                          return (void*)h;
+                          return h;
   }
   #endregion
  #region ProxyLinkHandle
@@ -1059,9 +1054,9 @@ partial class Module1
   /// </summary>
   internal static unsafe void SwapDoublePointers(double** _Left, double** _Right)
   {
-    double* ptr = *(double** )_Left;
-    *(double** )_Left = *(double** )_Right;
-    *(double** )_Right = ptr;
+    double* ptr = *_Left;
+    *_Left = *_Right;
+    *_Right = ptr;
   }
   #endregion
  #region StdAzgPointer
@@ -1070,13 +1065,13 @@ partial class Module1
   /// </summary>
   internal static unsafe void DeallocateStdAzg(crs.NativeAllocatorA* _Al, std.StdAzgPointer* _Ptr, ulong _Count)
   {
-    igh((void* )_Ptr);
+    igh(_Ptr);
   }
   #endregion
  #region StdAwmPointer
   internal static unsafe void DeallocateStdAwm(crs.NativeAllocatorB* _Al, std.StdAwmPointer* _Ptr, ulong _Count)
   {
-    igh((void* )_Ptr);
+    igh(_Ptr);
   }
   #endregion
  #region StdAwmPointer
@@ -1092,7 +1087,7 @@ partial class Module1
  #region StdAwjPointer
   internal static unsafe void DeallocateStdAwj(crs.NativeAllocatorC* _Al, std.StdAwjPointer* _Ptr, ulong _Count)
   {
-    igh((void* )_Ptr);
+    igh(_Ptr);
   }
   #endregion
  #region StdAwjPointer
@@ -1107,7 +1102,7 @@ partial class Module1
  #region StdAwfPointer
   internal static unsafe void DeallocateStdAwf(crs.NativeAllocatorD* _Al, std.StdAwfPointer* _Ptr, ulong _Count)
   {
-    igh((void* )_Ptr);
+    igh(_Ptr);
   }
   #endregion
  #region StdAwfPointer
@@ -1122,7 +1117,7 @@ partial class Module1
  #region StdAwcPointer
   internal static unsafe void DeallocateStdAwc(crs.NativeAllocatorE* _Al, std.StdAwcPointer* _Ptr, ulong _Count)
   {
-    igh((void* )_Ptr);
+    igh(_Ptr);
   }
   #endregion
  #region StdAwcPointer
@@ -1148,8 +1143,7 @@ partial class Module1
   {
     // Iterators are equal only when they point at the same slot address. The contents of the slots
     // are not compared.
-    bool result = ((*(ToposurfaceDataPtr**)h) == (*(ToposurfaceDataPtr**)_Right));
-    return result;
+    return ((*(ToposurfaceDataPtr**)h) == (*(ToposurfaceDataPtr**)_Right));
   }
   #endregion
 
@@ -1179,8 +1173,7 @@ partial class Module1
   /// </summary>
   internal static unsafe std70.StdIteratorA* InitIteratorFromIndexed(IndexedPointer* h, std70.StdIteratorA* iterator)
   {
-    void* result = iba(*(void**)h);
-    *(void**)iterator = result;
+    *(void**)iterator = iba(*(void**)h);
     return iterator;
   }
   #endregion
@@ -1202,7 +1195,7 @@ partial class Module1
   internal static unsafe void ResetToposurfaceHandle(ToposurfaceDataPtr* h)
   {
     ToposurfaceData* ptr = *(ToposurfaceData** )h;
-    if (!((ptr) == null))
+    if (ptr != null)
     {
         ibt(ptr);
         iaj(ptr);
@@ -1211,7 +1204,7 @@ partial class Module1
   }
   #endregion
  #region NativeAssignable
-  internal static unsafe crs.NativeAssignable* AssignNativeAssignable(crs.NativeAssignable* h,crs.NativeAssignable* A_0)
+  internal static unsafe crs.NativeAssignable* AssignNativeAssignable(crs.NativeAssignable* h,crs.NativeAssignable* other)
   {
     return (crs.NativeAssignable*)h;
   }
@@ -1221,8 +1214,7 @@ partial class Module1
   internal static unsafe bool AreIteratorsEqualB(std70.StdIteratorB* h, std70.StdIteratorB* _Right)
   {
     // Facet iterators compare by address only.
-    bool result = ((*(PolymeshFacet**)h) == (*(PolymeshFacet**)_Right));
-    return result;
+    return ((*(PolymeshFacet**)h) == (*(PolymeshFacet**)_Right));
   }
   #endregion
 
@@ -1257,8 +1249,7 @@ partial class Module1
  #region StdIteratorB
   internal static unsafe std70.StdIteratorB* InitIteratorFromIndexedAny(AnyIndexedSlot* h, std70.StdIteratorB* iterator)
   {
-    void* result = iba(*(void**)h);
-    *(void**)iterator = result;
+    *(void**)iterator = iba(*(void**)h);
     return iterator;
   }
   #endregion
@@ -1274,8 +1265,7 @@ partial class Module1
   internal static unsafe bool AreIteratorsEqualC(std70.StdIteratorC* h, std70.StdIteratorC* _Right)
   {
     // Slot iterators compare by address only.
-    bool result = ((*(PropertyTableEntrySlot**)h) == (*(PropertyTableEntrySlot**)_Right));
-    return result;
+    return ((*(PropertyTableEntrySlot**)h) == (*(PropertyTableEntrySlot**)_Right));
   }
   #endregion
 
@@ -1307,8 +1297,7 @@ partial class Module1
  #region StdIteratorC
   internal static unsafe std70.StdIteratorC* InitIteratorFromIndexedElementSlots(ElementSlotArray* h, std70.StdIteratorC* iterator)
   {
-    void* result = iba(*(void**)h);
-    *(void**)iterator = result;
+    *(void**)iterator = iba(*(void**)h);
     return iterator;
   }
   #endregion
@@ -1322,7 +1311,7 @@ partial class Module1
  #region NativeVectorHeaderG
   internal static unsafe void ReleaseVectorHeaderG(crs.NativeVectorHeaderG* _Left)
   {
-    // 不需要实现
+    // Nothing is needed to do.
   }
   #endregion
  #region NativeVectorHeaderG
@@ -1331,7 +1320,7 @@ partial class Module1
   /// </summary>
   internal static unsafe crs.NativeVectorHeaderG* ClearVectorHeaderG(crs.NativeVectorHeaderG* h)
   {
-    *(void**)h = (void*)0;
+    *(void**)h = null;
     return h;
   }
   #endregion
@@ -1377,18 +1366,12 @@ partial class Module1
   /// </summary>
   internal static unsafe void FreeVectorStorage(crs.NativeVectorA* h)
   {
-    ulong begin = (ulong)(*(long*)h);
-    bool right = true;
-    if (begin == 0ul)
+    long begin = *(long*)h;
+    if (begin != 0)
     {
-        right = false;
-    }
-    if (Convert.ToBoolean(right))
-    {
-      long sz = (long)begin;
-      hng(sz);
+      hng(begin);
       igh(*(void**)h);
-      *(void**)h = (void*)0l;
+      *(void**)h = null;
     }
   }
   #endregion
@@ -1401,7 +1384,7 @@ partial class Module1
  #region NativeVectorHeaderH
   internal static unsafe crs.NativeVectorHeaderH* ClearVectorHeaderH(crs.NativeVectorHeaderH* h)
   {
-    *(void**)h = (void*)0;
+    *(void**)h = null;
     return h;
   }
   #endregion

@@ -655,7 +655,7 @@ internal partial class Module1
             // The region is destroyed before its 24 bytes are freed. Freeing first would run
             // destruction on released memory.
             DestroySiteSubRegion(region);
-            @delete(region, 24ul);
+            delete(region, 24ul);
         }
         *(SiteSubRegion**)ptr = null;
     }
@@ -910,7 +910,7 @@ internal partial class Module1
         DiscardToHospice(hospice, () =>
         {
             iae((SiteInsertServiceData*)discarded);
-            @delete((void*)discarded, 112ul);
+            delete((void*)discarded, 112ul);
         });
     }
 
@@ -1105,7 +1105,7 @@ internal partial class Module1
 
     internal static unsafe void FreeTopographyLinkLoadOption(TopographyLinkLoadOption* option)
     {
-        @delete(option, 40ul);
+        delete(option, 40ul);
     }
 
     /// <summary>
